@@ -1,0 +1,20 @@
+using ZendaRa;
+using System;
+
+/// <summary>
+/// A named numeric constant, looked up by Id.
+/// </summary>
+public class GlobalData : ZendaRaObject
+{
+    public string Id;
+    public float value;
+
+	public GlobalData(){}
+
+    public GlobalData(string line)
+    {
+        string[] values = line.Split('\t');
+        this.Id = values[0];
+        this.value = float.Parse(values[1]);
+    }
+}

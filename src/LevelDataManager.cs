@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using ZendaRa;
+
+public class LevelDataManager
+{
+    /// <summary>
+    /// Table rules are the same as for AIDataManager: no header row, unique IDs, and a trailing
+    /// empty column is lost to Trim.
+    /// </summary>
+    public static void GenerateData(out List<LevelData> list, out Dictionary<string, LevelData> dictionary)
+    {
+        list = new List<LevelData>();
+        dictionary = new Dictionary<string, LevelData>();
+
+        string tableDataPath = PathUtil.GetTableDataPath();
+        string tableName = "LevelData";
+
+        string localPath = string.Format("{0}{1}", tableDataPath, tableName);
+        TextAsset textAsset = Resources.Load(localPath, typeof(TextAsset)) as TextAsset;
+
+        // Splits on '\n' only; the Trim below removes any '\r'.
+        string[] lines = textAsset.text.Split("\n"[0]);
+
+        foreach (string l in lines)
+        {
+            string line = l.Trim();
+            if (line.Length > 0)
+            {
+                LevelData data = new LevelData(line);
+                list.Add(data);
+            }
+            else
+            {
+                continue;
+            }
+        }
+
+        dictionary = list.ToDictionary((dd) => { return dd.ID; }, (dd) => { return dd; });
+
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using Common;
+using GameFree;
+using ZendaRa;
+using UnityEngine;
+/// <summary>
+/// Each of the three preferences is a skill type paired with its rate. part and skills are lists
+/// split by TableUtil.
+/// </summary>
+public class MonsterData : ZendaRaObject
+{
+    public string Id;
+    public string name;
+    public string describe;
+    public string[] part;
+    public SkillType skillPrefer1;
+    public float preferRate1;
+    public SkillType skillPrefer2;
+    public float preferRate2;
+    public SkillType skillPrefer3;
+    public float preferRate3;
+    public float HP;
+    public float ATK;
+    public float DEF;
+    public float DOG;
+    public string[] skills;
+
+    public MonsterData() { }
+
+    /// <summary>
+    /// There are fifteen columns, indexed 0 to 14. The skill type columns are truncated from float,
+    /// so "1.0" reads as 1.
+    /// </summary>
+    public MonsterData(string line)
+    {
+        string[] values = line.Split('\t');
+        this.Id = values[0];
+        this.name = values[1];
+        this.describe = values[2];
+        this.part = TableUtil.LoadStringArray(values[3]);
+        this.skillPrefer1 = (SkillType)(int)float.Parse(values[4]);
+        this.preferRate1 = float.Parse(values[5]);
+        this.skillPrefer2 = (SkillType)(int)float.Parse(values[6]);
+        this.preferRate2 = float.Parse(values[7]);
+        this.skillPrefer3 = (SkillType)(int)float.Parse(values[8]);
+        this.preferRate3 = float.Parse(values[9]);
+        this.HP = float.Parse(values[10]);
+        this.ATK = float.Parse(values[11]);
+        this.DEF = float.Parse(values[12]);
+        this.DOG = float.Parse(values[13]);
+        this.skills = TableUtil.LoadStringArray(values[14]);
+    }
+
+
+}
