@@ -1,6 +1,5 @@
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 using UnityEngine;
 
 [System.Serializable]

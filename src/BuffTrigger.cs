@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 using UnityEngine;
 
 public class Buff_AddDamage : Buff

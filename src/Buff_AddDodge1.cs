@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Raises dodge by a fraction of its current value for buffData.roundLimit of the target's own

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Same rules as Buff_AddDodge1 under its own BuffType, so both can be active at once.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// At the start of each of the target's turns, takes buffData.value of max health, plays a hurt or

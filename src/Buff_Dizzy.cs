@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Skips the target's turns for buffData.roundLimit rounds, showing text, effect and tone.

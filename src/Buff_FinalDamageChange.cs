@@ -1,7 +1,6 @@
 using ZendaRa;
 using UnityEngine;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Multiplies final damage by a coefficient and shows a marker effect under the target's

@@ -1,7 +1,6 @@
 using ZendaRa;
 using UnityEngine;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Damage grows with the distance from the causer's birth position to the hurt character.

@@ -1,7 +1,6 @@
 using ZendaRa;
 using UnityEngine;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Tracks time since Init; damage is returned unchanged.

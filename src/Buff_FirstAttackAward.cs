@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Ends itself after the target's first attack made after it was added.

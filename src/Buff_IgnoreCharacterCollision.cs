@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 public class Buff_IgnoreCharacterCollision : Buff
 {

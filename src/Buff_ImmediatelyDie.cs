@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Kills the target outright with probability buffData.value, rolled once when it is added.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 
 /// <summary>
 /// Each health change raised by the target is added back onto its health while this buff lasts.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using ZendaRa.Update;
 using Random = UnityEngine.Random;
 
 /// <summary>

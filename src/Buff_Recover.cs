@@ -1,4 +1,3 @@
-using TD_Basis;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using TD_Basis;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 

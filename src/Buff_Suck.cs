@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
-using TD_Basis;
 
 /// <summary>
 /// 吸血Buff  buffData.value为百分比值

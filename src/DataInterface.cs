@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using ZendaRa;
 using UnityEngine.UI;
-using Debugx;
 
 /// <summary>
 /// Shared fight state. Instance is only set in Init, so it is null until then.

@@ -316,7 +316,7 @@ public class EnemyDog : Dog
 					// example, 100 * (1 - 30/100) * 1.5 = 105.
 					int damage = (int)(AttackValue *((1F-defence/GameData.Instance.globalDataDictionary["5"].value))*GameData.Instance.attackDataDictionary[skill_thisRound].SkillDemage);
 					OnAttackDamageEvent (damage);
-					DataInterface.Instance.PlayerDog.SetBlood (DataInterface.Instance.PlayerDog.Blood - damage);
+					DataInterface.Instance.PlayerDog.SetBlood (DataInterface.Instance.PlayerDog.Blood - damage, true);
 					float flip2 = 0;
 					// Every "1008" buff on the player's buff bar adds its value to the share of
 					// damage reflected back. Two buffs at 0.2 reflect 105 * 0.4 = 42.
@@ -333,7 +333,7 @@ public class EnemyDog : Dog
 					}
 					int damage2 = (int)(damage * flip2);
 					OnAttackDamageEvent (damage2);
-					DataInterface.Instance.EnemyDog.SetBlood (DataInterface.Instance.EnemyDog.Blood - damage2);
+					DataInterface.Instance.EnemyDog.SetBlood (DataInterface.Instance.EnemyDog.Blood - damage2, true);
 
 					// Enemy death is checked before player death, so reflected damage can kill the
 					// enemy in the same frame.
@@ -381,7 +381,7 @@ public class EnemyDog : Dog
 				// Self-target skills subtract attack times the multiplier, with no defence or
 				// dodge. A negative multiplier raises blood.
 				int damage = (int)(AttackValue * GameData.Instance.attackDataDictionary [skill_thisRound].SkillDemage);
-				SetBlood (Blood - damage);
+				SetBlood (Blood - damage, true);
 
 				if (!buffId.Equals ("-1")) {
 					BuffInfo buffInfo = new BuffInfo (GameData.Instance.buffDataDictionary [buffId]);

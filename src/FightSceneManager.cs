@@ -126,7 +126,7 @@ public class FightSceneManager : MonoBehaviour
     {
         switch (obj)
         {
-            case LoadEvenetType.LOAD_SUCCESS:
+            case LoadEvenetType.SUCCESS:
                 Init();
 
 

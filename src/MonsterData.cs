@@ -1,6 +1,4 @@
 using System;
-using Common;
-using GameFree;
 using ZendaRa;
 using UnityEngine;
 /// <summary>

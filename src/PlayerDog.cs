@@ -122,7 +122,7 @@ public class PlayerDog : Dog
         alternativeButton = new List<Button>();
         //外表
         this.DogSkin.ClearSkin();
-        DogSkin.SetSkin(allEquipArr);
+        DogSkin.SetSkin(allEquipArr, false);
 
         // The handler only records the pick. WaitSkillInput decides when it is used.
         Messenger.AddListener<string, int>("SkillChosen", OnSkillChoosen);

@@ -29,7 +29,7 @@ public class StartSceneView : MonoBehaviour {
 
     private void LoadEventSuccess(LoadEvenetType type)  //加载数据是否成功
     {
-        if (type == LoadEvenetType.DATA_SUCCESFUL)
+        if (type == LoadEvenetType.SUCCESS)
         {
             Tiptext.text = LTLocalization.GetText("1");  //     Please click start游戏开始提示
             // Start is hooked up only after data loads; on a timeout the button is never wired.

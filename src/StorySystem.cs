@@ -122,7 +122,7 @@ public sealed class StorySystem : MonoBehaviour
         ZendaRaFramework.Instance.loadEvent += (obj) =>
         {
             // Stories are only started after login.
-            if (obj == ZendaRa.LoadEvenetType.Login)
+            if (obj == ZendaRa.LoadEvenetType.SUCCESS)
             {
                 ReDetect();
             }

@@ -1,4 +1,3 @@
-using TD_Basis;
 using UnityEngine;
 using ZendaRa;
 namespace ZendaRa

@@ -1,7 +1,7 @@
 using UnityEngine;
 namespace ZendaRa
 {
-    public class ParticleManager
+    public class ParticleManager : Singleton<ParticleManager>
     {
         /// <summary>
         /// The same keep type is passed to the pool for every pooled effect.

@@ -1,0 +1,7 @@
+/// <summary>
+/// How an EventResponder answers its event.
+/// </summary>
+public enum ActionResponseType
+{
+    SendMessage
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// A coordinate axis.
+/// </summary>
+public enum Axis
+{
+    X,
+    Y,
+    Z
+}

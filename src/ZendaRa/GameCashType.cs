@@ -1,0 +1,11 @@
+namespace ZendaRa
+{
+    /// <summary>
+    /// The currency of a drop.
+    /// </summary>
+    public enum GameCashType
+    {
+        Gold,
+        Diamond
+    }
+}

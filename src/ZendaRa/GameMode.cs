@@ -1,0 +1,8 @@
+namespace ZendaRa
+{
+    public enum GameMode
+    {
+        Normal = 0,
+        Endless = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZendaRa
+{
+    public enum StageDifficulty
+    {
+        Normal,
+        Hard,
+        Hell
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZendaRa.StrategyGameKit
+{
+    public enum AttackType
+    {
+        Normal,
+        Skill
+    }
+}
