@@ -46,6 +46,7 @@ public class AdsDisplay : MonoBehaviour
 	
     public void WatchAds()
     {
+        ZendaRa.Singleton<ZendaRa.ContextManager>.Instance.Push(new AdsRewardViewContext());
     }
 
     public void ReFresh()

@@ -29,9 +29,6 @@ public class Buff_ReflectDamage : Buff
         base.Init(buffInfo, character_causer, character_goal);
         if (character_goal is PlayerDog)
             ((PlayerDog)character_goal).AttackDamageEvent += OnAttackDamageEvent;
-        base.Init(buffInfo, character_causer, character_goal);
-        if (character_goal is PlayerDog)
-            ((PlayerDog)character_goal).AttackDamageEvent += OnAttackDamageEvent;
         // EnemyDog exposes its own AttackDamageEvent, so it needs a separate subscription.
         if (character_goal is EnemyDog)
             ((EnemyDog)character_goal).AttackDamageEvent += OnAttackDamageEvent;

@@ -141,18 +141,18 @@ public class EnemyDog : Dog
 	{
 		// Higher remaining health makes a basic "1000" attack more likely: at full health this
 		// branch is never taken.
-		if (Random.value > blood / MaxBlood) {
+		if (Random.value > (float)blood / MaxBlood) {
 			if (alternativeSkill.Count > 0) {
 				// The health fraction picks the preference tier: above 0.6, above 0.2, or below
 				// that, each with its own preferred type and rate.
-				if (blood / MaxBlood > 0.6f) {
+				if ((float)blood / MaxBlood > 0.6f) {
 					if (Random.value < CharacterData.monsterData.preferRate1) {
 						skill =  GetSkillIdBySkillType ((int)CharacterData.monsterData.skillPrefer1);
 					} else {
 						// Type 7 means any non-basic skill.
 						skill = GetSkillIdBySkillType (7);
 					}
-				} else if (blood / MaxBlood > 0.2f) {
+				} else if ((float)blood / MaxBlood > 0.2f) {
 					if (Random.value < CharacterData.monsterData.preferRate2) {
 						skill =  GetSkillIdBySkillType ((int)CharacterData.monsterData.skillPrefer2);
 					} else {
@@ -332,7 +332,6 @@ public class EnemyDog : Dog
 						DataInterface.Instance.EnemyDog.AnimationBridge.animator.Play("wounded");
 					}
 					int damage2 = (int)(damage * flip2);
-					OnAttackDamageEvent (damage2);
 					DataInterface.Instance.EnemyDog.SetBlood (DataInterface.Instance.EnemyDog.Blood - damage2, true);
 
 					// Enemy death is checked before player death, so reflected damage can kill the

@@ -430,7 +430,7 @@ public class FightViewTest : BaseView
             go.GetComponentInChildren<Text>().text = skillId;
             // Both cooldown arguments use CdBeforeUsed from the skill's attack data.
             go.GetComponent<SkillButton>().Init(skillId, GameData.Instance.attackDataDictionary[skillId].CdBeforeUsed, GameData.Instance.attackDataDictionary[skillId].CdBeforeUsed);
-            DataInterface.Instance.SkillButton.Add(go.GetComponentInChildren<Button>());
+            DataInterface.Instance.SkillButton.Add(go.GetComponentInChildren<Button>(true));
         }
         Destroy(skillButton);
         VSPanel.gameObject.SetActive(true);

@@ -280,7 +280,7 @@ public class PlayerDog : Dog
        
                 // Thorns: each "1008" child in the enemy buff list adds that buff's value. Two
                 // stacks of 0.1 on a 120 hit reflect (int)(120 * 0.2) = 24. With no thorns the
-                // reflect is 0, and OnAttackDamageEvent still fires with 0.
+                // reflect is 0.
                 float Proportion = 0;
                 //荆棘体现
                 for (int i = 0; i < FightViewTest.Instance._2PBuffList.childCount; i++)
@@ -295,7 +295,6 @@ public class PlayerDog : Dog
                     DataInterface.Instance.PlayerDog.AnimationBridge.animator.Play("wounded");
                 }
                 int value1 = (int)(value * (Proportion));
-                OnAttackDamageEvent(value1);
                 DataInterface.Instance.PlayerDog.SetBlood(DataInterface.Instance.PlayerDog.Blood - value1, true);
 
                 // The player's death is checked before the enemy's, and both can die on the same
@@ -437,8 +436,12 @@ public class PlayerDog : Dog
             alternativeButton.Clear();
             skill = "1000";
             skill_thisRound = "1000";
+            buffId = GameData.Instance.attackDataDictionary[skill].Buff;
+            buffTarget = GameData.Instance.attackDataDictionary[skill].BuffTarget;
             Button skipButton = DataInterface.Instance.SkillButton[0];
             skipButton.onClick.Invoke();
+            // The skip's own SkillChosen is not a pick for the next round.
+            nextSkillId = "-1";
             skillButtonInstanceId = skipButton.transform.parent.GetComponent<SkillButton>().InstanceID;
         }
         else

@@ -82,6 +82,7 @@ public class StageButton : MonoBehaviour
                         text.text = (buttonCount * Page + modIndex + 1) + string.Empty;
                         text.color = darkBlue;
                         effect.SetActive(true);
+                        tween.Play();
                     }
                     else
                     {
@@ -104,6 +105,7 @@ public class StageButton : MonoBehaviour
                         text.text = (buttonCount * Page + modIndex + 1) + string.Empty;
                         text.color = darkBlue;
                         effect.SetActive(true);
+                        tween.Play();
                     }
                     else
                     {

@@ -86,6 +86,8 @@ namespace ZendaRa
 
         public void ShowRewardAds(Action completeCallback)
         {   
+            rewardVideoCallback = completeCallback;
+            Heyzap.HZIncentivizedAd.Show();
         }
 
         private RemoteData GetRemoteConfigData()

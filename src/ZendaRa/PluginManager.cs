@@ -119,6 +119,7 @@ namespace ZendaRa
 
         public void ShowRewardAds(Action cb)
         {
+            adsManager.ShowRewardAds(cb);
         }
 
         //内购成功后，停掉广告

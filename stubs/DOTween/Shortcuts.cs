@@ -130,6 +130,18 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Plays a paused tween on from where it is; a completed or killed tween ignores this.
+        /// </summary>
+        public static T Play<T>(this T t) where T : Tween
+        {
+            if (t != null)
+            {
+                t.DoPlay();
+            }
+            return t;
+        }
+
+        /// <summary>
         /// Sets the start value back and pauses the tween.
         /// </summary>
         public static void Rewind(this Tween t, bool includeDelay = true)

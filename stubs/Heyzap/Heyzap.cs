@@ -1,4 +1,5 @@
-// Stand-in for the Heyzap ads SDK: a fetch makes an ad available, a show logs it and uses it up; banners are flags.
+// Stand-in for the Heyzap ads SDK: a fetch makes an ad available, a show logs it and uses it up; interstitials the SDK
+// fetches by itself (after Start and after each show); banners are flags.
 using System;
 using UnityEngine;
 
@@ -11,6 +12,7 @@ namespace Heyzap
         public static void Start(string publisher_id, int options)
         {
             Debug.Log("[Heyzap] start publisher " + publisher_id + " options " + options);
+            HZInterstitialAd.Fetched();
         }
 
         /// <summary>
@@ -111,7 +113,7 @@ namespace Heyzap
     {
         private static bool available;
 
-        public static void Fetch()
+        internal static void Fetched()
         {
             available = true;
             Debug.Log("[Heyzap] interstitial ad fetched");
@@ -130,8 +132,8 @@ namespace Heyzap
                 Debug.Log("[Heyzap] interstitial ad not available");
                 return;
             }
-            available = false;
             Debug.Log("[Heyzap] interstitial ad shown");
+            Fetched();
         }
     }
 

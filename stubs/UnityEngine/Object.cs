@@ -344,21 +344,15 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>On a lenient object a missing T is added (the generic lookups stand in for the prefab's content).</summary>
         public T GetComponent<T>()
         {
-            return (T)(object)GetComponent(typeof(T));
+            return (T)(object)(FindComponent(typeof(T)) ?? Lenient.AddMissing(this, typeof(T)));
         }
 
         public Component GetComponent(Type type)
         {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c) && !c.isDestroyed)
-                {
-                    return c;
-                }
-            }
-            return Lenient.AddMissing(this, type);
+            return FindComponent(type);
         }
 
         internal Component FindComponent(Type type)

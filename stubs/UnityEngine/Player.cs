@@ -1,6 +1,7 @@
 // Stand-in for the Unity player (the host program): it holds the scenes' root objects, loads the first scene, runs
 // frames and reads typed commands from standard input, one a line:
-//   click PATH       invoke the Button's onClick (PATH: the object's path from its root, or its end, e.g. a name)
+//   click PATH       invoke the Button's onClick (PATH: the object's path from its root, or its end, e.g. a name;
+//                    buttons that share a name are told apart by their label's text)
 //   key NAME         a KeyCode down for one frame
 //   slide PATH VALUE set a Slider's value
 //   wait SECONDS     run that many seconds of frames
@@ -59,11 +60,14 @@ namespace UnityEngine
             },
         };
 
+        /// <summary>As Unity loads a scene: every object and component exists before the first Awake.</summary>
         static void BuildScene(string scene)
         {
+            List<GameObject> built = new List<GameObject>();
             foreach (string[] root in scenes[scene])
             {
                 GameObject go = new GameObject(root[0], false, true);
+                go.SetActiveQuietly(false);
                 go.tag = root[1];
                 foreach (string typeName in root.Skip(2))
                 {
@@ -73,6 +77,11 @@ namespace UnityEngine
                         go.AddComponent(type);
                     }
                 }
+                built.Add(go);
+            }
+            foreach (GameObject go in built)
+            {
+                go.SetActive(true);
             }
         }
 
@@ -162,12 +171,22 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Objects with a T at PATH, else (for buttons with the same name) those whose label reads PATH.</summary>
         static List<T> Find<T>(string path) where T : Component
         {
-            return Engine.SceneObjects()
-                .Where(go => go.activeInHierarchy && go.FindComponent(typeof(T)) != null)
-                .Where(go => go.transform.Path() == path || go.transform.Path().EndsWith("/" + path))
-                .Select(go => (T)go.FindComponent(typeof(T))).ToList();
+            List<GameObject> candidates = Engine.SceneObjects().Where(go => go.activeInHierarchy && go.FindComponent(typeof(T)) != null).ToList();
+            List<GameObject> found = candidates.Where(go => go.transform.Path() == path || go.transform.Path().EndsWith("/" + path)).ToList();
+            if (found.Count == 0)
+            {
+                found = candidates.Where(go => Label(go) == path).ToList();
+            }
+            return found.Select(go => (T)go.FindComponent(typeof(T))).ToList();
+        }
+
+        static string Label(GameObject go)
+        {
+            Text text = go.SelfAndDescendants(false).Select(o => o.FindComponent(typeof(Text)) as Text).FirstOrDefault(t => t != null);
+            return text == null ? null : text.text;
         }
 
         static T FindOne<T>(string path) where T : Component
@@ -190,7 +209,7 @@ namespace UnityEngine
             {
                 return;
             }
-            bool blocked = button.GetComponents<Graphic>().Length > 0 && button.GetComponents<Graphic>().All(g => !g.raycastTarget);
+            bool blocked = button.GetComponents<Graphic>().Length > 0 && button.GetComponents<Graphic>().All(g => !g.raycastTarget || !g.enabled);
             if (!button.enabled || !button.interactable || blocked)
             {
                 Out.WriteLine(path + " is not interactable");

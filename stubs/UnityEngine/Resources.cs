@@ -67,7 +67,7 @@ namespace UnityEngine
             FindFile(path);
             if (cache.TryGetValue(key, out Object cached) && cached != null)
             {
-                return prefab && type != typeof(Object) && type != typeof(GameObject) ? ((GameObject)cached).GetComponent(type) : cached;
+                return prefab && type != typeof(Object) && type != typeof(GameObject) ? Component((GameObject)cached, type) : cached;
             }
             Object asset;
             if (type == typeof(TextAsset))
@@ -97,7 +97,12 @@ namespace UnityEngine
             {
                 cache[key] = asset;
             }
-            return prefab && asset != null && type != typeof(Object) && type != typeof(GameObject) ? ((GameObject)asset).GetComponent(type) : asset;
+            return prefab && asset != null && type != typeof(Object) && type != typeof(GameObject) ? Component((GameObject)asset, type) : asset;
+        }
+
+        static Component Component(GameObject prefab, Type type)
+        {
+            return prefab.FindComponent(type) ?? Lenient.AddMissing(prefab, type);
         }
 
         static Object LoadScriptableObject(string file, Type type, string name)

@@ -143,9 +143,10 @@ namespace UnityEngine.UI
             set { m_Color = value; }
         }
 
+        /// <summary>With none set, a default material, as Unity's Graphic has.</summary>
         public virtual Material material
         {
-            get { return m_Material; }
+            get { return m_Material ?? (m_Material = new Material()); }
             set { m_Material = value; }
         }
 
