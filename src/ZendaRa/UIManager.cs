@@ -12,12 +12,16 @@ namespace ZendaRa
         private Dictionary<string, GameObject> views = new Dictionary<string, GameObject>();
 
         /// <summary>
-        /// Runs at the start of every scene with views: finds its UIRoot, forgets the views of the
-        /// last scene and empties the context stack.
+        /// Runs at the start of every scene with views, and when a fight restarts: finds its UIRoot,
+        /// drops the views it made and empties the context stack.
         /// </summary>
         public void Init()
         {
             canvas = GameObject.FindWithTag("UIRoot").transform;
+            foreach (GameObject view in views.Values)
+            {
+                Object.Destroy(view);
+            }
             views.Clear();
             Singleton<ContextManager>.Instance.Clear();
         }
