@@ -498,21 +498,16 @@ namespace UnityEngine
         static readonly RuntimeAnimatorController controller = new RuntimeAnimatorController { name = "Controller" };
         readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
         AnimationClip current;
-        string lastState;
         float elapsed;
         int nextEvent;
 
         public float speed { get; set; } = 1f;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = controller;
 
-        /// <summary>Plays the state's clip from its start; the log names each state as it changes.</summary>
+        /// <summary>Plays the state's clip from its start, and logs it.</summary>
         public void Play(string stateName)
         {
-            if (stateName != lastState)
-            {
-                Debug.Log("[Animator] " + transform.root.name + " plays " + stateName);
-            }
-            lastState = stateName;
+            Debug.Log("[Animator] " + transform.root.name + " plays " + stateName);
             current = AnimationClip.Find(stateName);
             elapsed = 0f;
             nextEvent = 0;

@@ -209,8 +209,7 @@ namespace UnityEngine
             {
                 return;
             }
-            bool blocked = button.GetComponents<Graphic>().Length > 0 && button.GetComponents<Graphic>().All(g => !g.raycastTarget || !g.enabled);
-            if (!button.enabled || !button.interactable || blocked)
+            if (!Clickable(button))
             {
                 Out.WriteLine(path + " is not interactable");
                 return;
@@ -223,6 +222,14 @@ namespace UnityEngine
             {
                 Debug.LogException(e);
             }
+        }
+
+        /// <summary>A click reaches a button that is enabled and interactable, unless none of its graphics takes rays.</summary>
+        static bool Clickable(Button button)
+        {
+            Graphic[] graphics = button.GetComponents<Graphic>();
+            bool blocked = graphics.Length > 0 && graphics.All(g => !g.raycastTarget || !g.enabled);
+            return button.enabled && button.interactable && !blocked;
         }
 
         static void Slide(string path, string value)
@@ -263,7 +270,7 @@ namespace UnityEngine
                 }
                 else if (c is Button button)
                 {
-                    line += button.enabled && button.interactable ? " [button]" : " [button, not interactable]";
+                    line += Clickable(button) ? " [button]" : " [button, not interactable]";
                 }
                 else if (c is Slider slider)
                 {

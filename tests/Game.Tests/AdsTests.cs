@@ -17,6 +17,12 @@ namespace Game.Tests
                 Assert.Contains("[GooglePlayGames] activated", start);
                 Assert.Contains("[GooglePlayGames] signed in as Local Player", start);
                 Assert.Contains("[Umeng] start app key 5d0f1e2a3b4c5d6e7f809a1b channel GooglePlay", start);
+
+                // What the phone's OS tells the player, UmengManager reports.
+                game.Call("UnityEngine.Engine", "Broadcast", "OnApplicationPause", true);
+                game.Call("UnityEngine.Engine", "Broadcast", "OnApplicationPause", false);
+                game.Call("UnityEngine.Player", "Quit");
+                Assert.Contains("[Umeng] pause\n[Umeng] resume\n[Umeng] kill process", game.Output.Replace("\r", ""));
             }
         }
 
