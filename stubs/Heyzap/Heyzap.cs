@@ -43,12 +43,6 @@ namespace Heyzap
             Debug.Log("[Heyzap] incentivized ad fetched");
         }
 
-        public static bool IsAvailable()
-        {
-            Debug.Log("[Heyzap] incentivized ad available: " + available);
-            return available;
-        }
-
         public static void SetDisplayListener(AdDisplayListener listener)
         {
             HZIncentivizedAd.listener = listener;

@@ -31,13 +31,6 @@ namespace UnityEngine
             Engine.Report(exception);
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
     }
 
     public enum RuntimePlatform
@@ -61,11 +54,6 @@ namespace UnityEngine
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.Android; }
-        }
-
-        public static string identifier
-        {
-            get { return "com.zendara.dogfight"; }
         }
 
         public static bool isPlaying
@@ -309,7 +297,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
     }
 
     public class MeshRenderer : Renderer
@@ -559,8 +546,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
-        public bool mute;
         bool playing;
 
         public bool isPlaying

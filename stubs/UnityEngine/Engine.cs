@@ -689,10 +689,6 @@ namespace UnityEngine
             return Engine.IsInvoking(this, methodName);
         }
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 
     public class YieldInstruction
@@ -727,10 +723,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -823,11 +815,6 @@ namespace UnityEngine
         }
 
         public static float unscaledDeltaTime
-        {
-            get { return Engine.Step; }
-        }
-
-        public static float fixedDeltaTime
         {
             get { return Engine.Step; }
         }

@@ -21,11 +21,6 @@ namespace UnityEngine
             get { return new Vector2(0, 0); }
         }
 
-        public static Vector2 one
-        {
-            get { return new Vector2(1, 1); }
-        }
-
         public static Vector2 left
         {
             get { return new Vector2(-1, 0); }
@@ -34,16 +29,6 @@ namespace UnityEngine
         public static Vector2 right
         {
             get { return new Vector2(1, 0); }
-        }
-
-        public static Vector2 up
-        {
-            get { return new Vector2(0, 1); }
-        }
-
-        public static Vector2 down
-        {
-            get { return new Vector2(0, -1); }
         }
 
         public float magnitude
@@ -221,11 +206,6 @@ namespace UnityEngine
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         }
 
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
-        }
-
         public static float Angle(Vector3 from, Vector3 to)
         {
             float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -236,13 +216,6 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
-        }
-
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 d = target - current;
-            float m = d.magnitude;
-            return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
         }
 
         public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
@@ -478,29 +451,9 @@ namespace UnityEngine
             get { return new Color(1, 1, 1); }
         }
 
-        public static Color black
-        {
-            get { return new Color(0, 0, 0); }
-        }
-
         public static Color green
         {
             get { return new Color(0, 1, 0); }
-        }
-
-        public static Color red
-        {
-            get { return new Color(1, 0, 0); }
-        }
-
-        public static Color grey
-        {
-            get { return new Color(0.5f, 0.5f, 0.5f); }
-        }
-
-        public static Color clear
-        {
-            get { return new Color(0, 0, 0, 0); }
         }
 
         public override string ToString()
@@ -548,16 +501,10 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
 
         public static float Abs(float f)
         {
             return Math.Abs(f);
-        }
-
-        public static int Abs(int value)
-        {
-            return Math.Abs(value);
         }
 
         public static float Sin(float f)
@@ -585,19 +532,9 @@ namespace UnityEngine
             return (float)Math.Atan(f);
         }
 
-        public static float Atan2(float y, float x)
-        {
-            return (float)Math.Atan2(y, x);
-        }
-
         public static float Sqrt(float f)
         {
             return (float)Math.Sqrt(f);
-        }
-
-        public static float Pow(float f, float p)
-        {
-            return (float)Math.Pow(f, p);
         }
 
         public static float Floor(float f)
@@ -605,37 +542,7 @@ namespace UnityEngine
             return (float)Math.Floor(f);
         }
 
-        public static int FloorToInt(float f)
-        {
-            return (int)Math.Floor(f);
-        }
-
-        public static float Ceil(float f)
-        {
-            return (float)Math.Ceiling(f);
-        }
-
-        public static int CeilToInt(float f)
-        {
-            return (int)Math.Ceiling(f);
-        }
-
-        public static float Round(float f)
-        {
-            return (float)Math.Round(f);
-        }
-
-        public static int RoundToInt(float f)
-        {
-            return (int)Math.Round(f);
-        }
-
         public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static int Min(int a, int b)
         {
             return a < b ? a : b;
         }
@@ -645,22 +552,7 @@ namespace UnityEngine
             return a > b ? a : b;
         }
 
-        public static int Max(int a, int b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static float Sign(float f)
-        {
-            return f >= 0f ? 1f : -1f;
-        }
-
         public static float Clamp(float value, float min, float max)
-        {
-            return value < min ? min : value > max ? max : value;
-        }
-
-        public static int Clamp(int value, int min, int max)
         {
             return value < min ? min : value > max ? max : value;
         }
@@ -678,11 +570,6 @@ namespace UnityEngine
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
-        }
-
-        public static bool Approximately(float a, float b)
-        {
-            return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-6f);
         }
 
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)

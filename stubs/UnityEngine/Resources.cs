@@ -293,9 +293,6 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect;
-
         public Sprite()
         {
         }
