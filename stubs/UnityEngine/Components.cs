@@ -152,11 +152,6 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value);
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, value);
@@ -165,11 +160,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue = "")
@@ -507,11 +497,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value)
         {
             parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return parameters.TryGetValue(name, out float value) ? value : 0f;
         }
 
         internal void Advance(float delta)

@@ -446,11 +446,6 @@ namespace UnityEngine
             return method;
         }
 
-        internal static bool HasMessage(object target, string name)
-        {
-            return FindMethod(target.GetType(), name) != null;
-        }
-
         /// <summary>Calls a message method by name (private too), with the value when it takes one.</summary>
         internal static bool CallMessage(object target, string name, object value)
         {
@@ -586,24 +581,6 @@ namespace UnityEngine
             Broadcast("OnLevelWasLoaded", activeSceneIndex);
         }
 
-        internal static void Reset()
-        {
-            foreach (GameObject root in roots.ToArray())
-            {
-                DestroyNow(root);
-            }
-            roots.Clear();
-            behaviours.Clear();
-            coroutines.Clear();
-            invocations.Clear();
-            animators.Clear();
-            destroyQueue.Clear();
-            keysDown.Clear();
-            time = unscaledTime = 0;
-            frameCount = 0;
-            timeScale = 1f;
-            pendingScene = null;
-        }
     }
 
     public class MonoBehaviour : Behaviour

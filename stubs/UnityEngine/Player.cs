@@ -106,11 +106,6 @@ namespace UnityEngine
             Engine.Frame();
         }
 
-        public static bool Running
-        {
-            get { return running; }
-        }
-
         public static void Quit()
         {
             if (running)

@@ -327,10 +327,6 @@ namespace UnityEngine
             floats[name] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            return floats.TryGetValue(name, out float value) ? value : 0f;
-        }
     }
 
     public sealed class Font : Object
