@@ -33,13 +33,6 @@ namespace UnityEngine
 
     }
 
-    public enum RuntimePlatform
-    {
-        Android,
-        IPhonePlayer,
-        LinuxPlayer
-    }
-
     public class Application
     {
         public static string persistentDataPath
@@ -49,16 +42,6 @@ namespace UnityEngine
                 Directory.CreateDirectory(Player.SaveDir);
                 return Player.SaveDir;
             }
-        }
-
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.Android; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
         }
 
         public static void OpenURL(string url)
@@ -376,10 +359,6 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
     }
 
-    public class BoxCollider : Collider
-    {
-    }
-
     public sealed class CharacterController : Collider
     {
         public bool SimpleMove(Vector3 speed)
@@ -681,7 +660,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public class SceneManager
@@ -690,7 +668,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Engine.activeScene, buildIndex = Engine.activeSceneIndex };
+            return new Scene { name = Engine.activeScene };
         }
 
         /// <summary>As in Unity, the scene is loaded at the end of the frame.</summary>
@@ -699,10 +677,6 @@ namespace UnityEngine.SceneManagement
             Engine.RequestScene(sceneName);
         }
 
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            Engine.RequestScene(sceneNames[sceneBuildIndex]);
-        }
     }
 }
 
