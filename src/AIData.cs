@@ -1,5 +1,6 @@
 using ZendaRa;
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -27,11 +28,11 @@ public class AIData : ZendaRaObject
         string[] values = line.Split('\t');
         this.Id = values[0];
         this.triggerTimes = Int32.Parse(values [1]);
-        this.triggerChance = float.Parse(values [2]);
+        this.triggerChance = float.Parse(values [2], CultureInfo.InvariantCulture);
         // Any text other than exactly "0" counts as true.
         this.forward = values [3] == "0" ? false : true;
-        this.dodgeDistancemin = float.Parse(values [4]);
-        this.dodgeDistancemax = float.Parse(values [5]);
+        this.dodgeDistancemin = float.Parse(values [4], CultureInfo.InvariantCulture);
+        this.dodgeDistancemax = float.Parse(values [5], CultureInfo.InvariantCulture);
         this.animationName = values[6];
     }
 }

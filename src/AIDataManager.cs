@@ -25,9 +25,9 @@ public class AIDataManager
 
         foreach (string l in lines)
         {
-            // Trim removes the '\r' left over from CRLF files, but it also strips trailing tabs,
-            // so a row whose last column is empty ends up one field short.
-            string line = l.Trim();
+            // Trim removes the '\r' left over from CRLF files and keeps trailing tabs, so a row
+            // whose last column is empty keeps that field.
+            string line = l.Trim(' ', '\r');
             if (line.Length > 0)
             {
                 AIData data = new AIData(line);

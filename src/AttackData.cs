@@ -1,5 +1,6 @@
 using ZendaRa;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -34,8 +35,8 @@ public class AttackData : ZendaRaObject
 	public AttackData(){}
 
     /// <summary>
-    /// There are twenty columns, indexed 0 to 19. float.Parse follows the current culture, so
-    /// decimals like "0.5" rely on a '.' decimal separator.
+    /// There are twenty columns, indexed 0 to 19. Decimals like "0.5" are read with a '.'
+    /// decimal separator whatever the device's culture.
     /// </summary>
     public AttackData(string line)
     {
@@ -45,23 +46,23 @@ public class AttackData : ZendaRaObject
         this.Name = values [2];
         // Parsing as a float and then truncating accepts enum cells written as "2" or "2.0"; "2.9"
         // becomes 2.
-        this.type = (SkillType)(int)float.Parse(values [3]);
+        this.type = (SkillType)(int)float.Parse(values [3], CultureInfo.InvariantCulture);
         this.Description = values [4];
         this.Action = TableUtil.LoadStringArray(values [5]);
         this.PropIcon = values [6];
-        this.CdBeforeUsed = float.Parse(values [7]);
-        this.SkillDemage = float.Parse(values [8]);
+        this.CdBeforeUsed = float.Parse(values [7], CultureInfo.InvariantCulture);
+        this.SkillDemage = float.Parse(values [8], CultureInfo.InvariantCulture);
         this.Buff = values [9];
         this.BuffTarget = Int32.Parse(values [10]);
 		this.selfEffectName = values[11];
-		this.selfEffectDelay = float.Parse(values [12]);
+		this.selfEffectDelay = float.Parse(values [12], CultureInfo.InvariantCulture);
         this.selfEffectOffset = TableUtil.LoadVector2(values [13]);
 		this.EffectName = values[14];
-		this.EffectTime = float.Parse(values [15]);
+		this.EffectTime = float.Parse(values [15], CultureInfo.InvariantCulture);
         this.EffectOffset = TableUtil.LoadVector2(values [16]);
-		this.DelayTime = float.Parse(values [17]);
+		this.DelayTime = float.Parse(values [17], CultureInfo.InvariantCulture);
         this.Tone = values[18];
-        this.ToneDelay = float.Parse(values [19]);
+        this.ToneDelay = float.Parse(values [19], CultureInfo.InvariantCulture);
 
     }
 }

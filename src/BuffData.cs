@@ -1,5 +1,6 @@
 using ZendaRa;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -31,14 +32,14 @@ public class BuffData : ZendaRaObject
         this.Id = values[0];
         this.name = values[1];
         // The float-then-int cast tolerates "3.0" in the type column.
-        this.buffType = (BuffType)(int)float.Parse(values[2]);
-        this.value = float.Parse(values[3]);
+        this.buffType = (BuffType)(int)float.Parse(values[2], CultureInfo.InvariantCulture);
+        this.value = float.Parse(values[3], CultureInfo.InvariantCulture);
         this.roundLimit = Int32.Parse(values[4]);
         this.EffectName = values[5];
         this.trigger = values[6] == "0" ? false : true;
-        this.EffectTime = float.Parse(values[7]);
+        this.EffectTime = float.Parse(values[7], CultureInfo.InvariantCulture);
         this.EffectOffset = TableUtil.LoadVector2(values[8]);
         this.tone = values[9];
-        this.toneDelay = float.Parse(values[10]);
+        this.toneDelay = float.Parse(values[10], CultureInfo.InvariantCulture);
     }
 }

@@ -15,6 +15,11 @@ public class CanSeeOfView : MonoBehaviour
         Messenger.AddListener("PushView", OnViewChanged);
         Messenger.AddListener("PopView", OnViewChanged);
     } 
+    void OnDestroy()
+    {
+        Messenger.RemoveListener("PushView", OnViewChanged);
+        Messenger.RemoveListener("PopView", OnViewChanged);
+    }
     void OnViewChanged()
     {
         bool flag = false;

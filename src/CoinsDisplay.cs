@@ -20,8 +20,13 @@ public class CoinsDisplay : MonoBehaviour {
             });
         }
 
-        // The listener is registered here and never removed in this class.
+        // The listener is registered here and removed when the display is destroyed.
         Messenger.AddListener("GoldRefresh", Refresh);
+    }
+
+    void OnDestroy()
+    {
+        Messenger.RemoveListener("GoldRefresh", Refresh);
     }
 
     public void Refresh()

@@ -2,28 +2,28 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Every array and transform field here is read by Show and ShowByModelId but never assigned in
-/// this class, so both methods need them set before either is called.
+/// Every array and transform field here is read by Show and ShowByModelId; they are set in the
+/// inspector, as this class never assigns them.
 /// </summary>
 public class DetailPanel : MonoBehaviour
 {
 
-    private Transform spineArea;       
+    [SerializeField] private Transform spineArea;       
     private Image jobIcon;            
     private Text nameText;            
     private Transform HPStarArea;     
     private Transform ATKStarArea;     
-    private GameObject[] HPstar;     
-    private GameObject[] ATKstar;     
+    [SerializeField] private GameObject[] HPstar;     
+    [SerializeField] private GameObject[] ATKstar;     
 
     private Text special;
 
     private Transform UpBox;
     private Transform MiddleBox;
     private Transform DownBox;
-    private GameObject[] UpBoxChildern;
-    private GameObject[] MiddleBoxChildern;
-    private GameObject[] DownBoxChildern;
+    [SerializeField] private GameObject[] UpBoxChildern;
+    [SerializeField] private GameObject[] MiddleBoxChildern;
+    [SerializeField] private GameObject[] DownBoxChildern;
 
     private CharacterData characterData;
 

@@ -43,10 +43,10 @@ public class ExpProgressBar : MonoBehaviour
             // The fractional part becomes the fill. For example, 1.2 gives 0.2.
             expBar.fillAmount = startFloat - Mathf.Floor(startFloat);
             lastFillAmount = currentFillAmount;
-            currentFillAmount = expBar.fillAmount;
-            // A drop in fill means the value crossed a whole number, which counts as a level-up.
-            // If one frame crosses two levels, only one call is made.
-            if (lastFillAmount > currentFillAmount)
+            currentFillAmount = startFloat;
+            // Each whole number the value crossed since the last frame counts as a level-up, so
+            // one frame that crosses two levels makes two calls.
+            for (float level = Mathf.Floor(lastFillAmount); level < Mathf.Floor(currentFillAmount); level++)
             {
                 if (levelUp != null)
                 {

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Text;
 using System;
+using System.Globalization;
 using UnityEngine;
 using ZendaRa;
 /// <summary>
@@ -591,11 +592,11 @@ public static class ExtensionMethods
     {
         string[] strArray = str.Split(',');
         // Three parts are accepted too, and the third is ignored. Any other count logs an error
-        // and returns Vector2.zero. float.Parse follows the current culture's number format.
+        // and returns Vector2.zero. Numbers use '.' as the decimal separator on any culture.
         if (strArray.Length != 2 && strArray.Length != 3)
             Debugx.LogError("类型转换错误: string(" + str + ") -> Vector2");
         else
-            return new Vector2(float.Parse(strArray[0]), float.Parse(strArray[1]));
+            return new Vector2(float.Parse(strArray[0], CultureInfo.InvariantCulture), float.Parse(strArray[1], CultureInfo.InvariantCulture));
         return Vector2.zero;
     }
 
@@ -612,7 +613,7 @@ public static class ExtensionMethods
         if (strArray.Length != 2 && strArray.Length != 3)
             Debugx.LogError("类型转换错误: string(" + str + ") -> Vector2");
         else
-            return new Vector3(float.Parse(strArray[0]), float.Parse(strArray[1]), strArray.Length == 3 ? float.Parse(strArray[2]) : 0);
+            return new Vector3(float.Parse(strArray[0], CultureInfo.InvariantCulture), float.Parse(strArray[1], CultureInfo.InvariantCulture), strArray.Length == 3 ? float.Parse(strArray[2], CultureInfo.InvariantCulture) : 0);
         return Vector3.zero;
     }
 

@@ -1,5 +1,6 @@
 using ZendaRa;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// A named numeric constant, looked up by Id.
@@ -15,6 +16,6 @@ public class GlobalData : ZendaRaObject
     {
         string[] values = line.Split('\t');
         this.Id = values[0];
-        this.value = float.Parse(values[1]);
+        this.value = float.Parse(values[1], CultureInfo.InvariantCulture);
     }
 }

@@ -21,8 +21,7 @@ public class HomeSceneManager : MonoBehaviour {
     /// </summary>
     private IEnumerator Start() {
         if ( ZendaRaFramework.Instance == null ) {
-            // The load callback must set frameWorkHasInit, otherwise this wait never ends; a
-            // network timeout leaves it false.
+            // The load callback sets frameWorkHasInit for a success and for a network timeout.
             ZendaRaFramework.Create( "Prefab/FrameWork" ).loadEvent = LoadEventSuccess;
             yield return new WaitUntil( () => { return frameWorkHasInit; } );
         } else {
@@ -48,6 +47,8 @@ public class HomeSceneManager : MonoBehaviour {
     private void LoadEventSuccess( LoadEvenetType type ) {
         if ( type == LoadEvenetType.SUCCESS ) {
             frameWorkHasInit = true;
-        } else if ( type == LoadEvenetType.NETWORK_TIMEOUT ) { }
+        } else if ( type == LoadEvenetType.NETWORK_TIMEOUT ) {
+            frameWorkHasInit = true;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using ZendaRa;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// ObjectType comes from column 4 of the table rather than being fixed per class.
@@ -27,10 +28,10 @@ public class IapProduct : ZendaRaObject
         string[] values = line.Split('\t');
         this.Id = values[0];
         this.IapKey = values[1];
-        this.Price = float.Parse(values [2]);
+        this.Price = float.Parse(values [2], CultureInfo.InvariantCulture);
         this.PriceTag = values[3];
         // The float-then-int cast accepts "1" or "1.0" for the object type.
-        this._ObjectType = (ZendaRaObjectType)(int)float.Parse(values [4]);
+        this._ObjectType = (ZendaRaObjectType)(int)float.Parse(values [4], CultureInfo.InvariantCulture);
         this.ObjectId = values[5];
     }
 }

@@ -7,8 +7,8 @@ using ZendaRa;
 public class LevelDataManager
 {
     /// <summary>
-    /// Table rules are the same as for AIDataManager: no header row, unique IDs, and a trailing
-    /// empty column is lost to Trim.
+    /// Table rules are the same as for AIDataManager: no header row and unique IDs; a trailing
+    /// empty column is kept.
     /// </summary>
     public static void GenerateData(out List<LevelData> list, out Dictionary<string, LevelData> dictionary)
     {
@@ -21,12 +21,12 @@ public class LevelDataManager
         string localPath = string.Format("{0}{1}", tableDataPath, tableName);
         TextAsset textAsset = Resources.Load(localPath, typeof(TextAsset)) as TextAsset;
 
-        // Splits on '\n' only; the Trim below removes any '\r'.
+        // Splits on '\n' only; the Trim below removes any '\r' and keeps the tabs.
         string[] lines = textAsset.text.Split("\n"[0]);
 
         foreach (string l in lines)
         {
-            string line = l.Trim();
+            string line = l.Trim(' ', '\r');
             if (line.Length > 0)
             {
                 LevelData data = new LevelData(line);

@@ -72,8 +72,8 @@ public class LevelUpView : BaseView {
             }
         }
         // Fraction of the way through the current level, e.g. thresholds 100 and 300 with exp 150
-        // give 50/200 = 0.25. Lv_old must be at least 1 and below the list count.
-        starPersent = (float)(Exp_Old - GameData.Instance.levelDataList[Lv_old - 1].Exp) / (float)(GameData.Instance.levelDataList[Lv_old].Exp - GameData.Instance.levelDataList[Lv_old - 1].Exp);
+        // give 50/200 = 0.25. The last level has no next threshold, so its fraction is 0.
+        starPersent = Lv_old < GameData.Instance.levelDataList.Count ? (float)(Exp_Old - GameData.Instance.levelDataList[Lv_old - 1].Exp) / (float)(GameData.Instance.levelDataList[Lv_old].Exp - GameData.Instance.levelDataList[Lv_old - 1].Exp) : 0f;
 
         int goldReward;
         List<string> partReward;
@@ -86,7 +86,7 @@ public class LevelUpView : BaseView {
 
         // Computed with GameDataUtil, not the local GetLvByExp; both level lookups must agree or
         // the fraction falls outside 0 to 1.
-        float endPersent = (float)(Exp_New - GameData.Instance.levelDataList[Lv_new - 1].Exp) / (float)(GameData.Instance.levelDataList[Lv_new].Exp - GameData.Instance.levelDataList[Lv_new - 1].Exp);
+        float endPersent = Lv_new < GameData.Instance.levelDataList.Count ? (float)(Exp_New - GameData.Instance.levelDataList[Lv_new - 1].Exp) / (float)(GameData.Instance.levelDataList[Lv_new].Exp - GameData.Instance.levelDataList[Lv_new - 1].Exp) : 0f;
         //新位置
         int New_exp_ID = 0;
         for (int i = 0; i < GameData.Instance.levelDataList.Count; i++)
@@ -213,8 +213,8 @@ public class LevelUpView : BaseView {
         int newLv = GameDataUtil.GetLvByExp(GameData.Instance.profileDictionary["0"].Exp);
         int deltaLv = newLv - oldLv;
         partReward = new List<string>();
-        // goldReward starts at the current gold balance and is returned; the profile gold itself
-        // is not changed here.
+        // goldReward starts at the current gold balance and gains the price of each part already
+        // owned; it is stored back as the profile gold at the end.
         goldReward = GameData.Instance.profileDictionary["0"].Gold;
         string equipId;
 
@@ -259,5 +259,6 @@ public class LevelUpView : BaseView {
 
         // A part unlocked both by level and by stage is listed only once.
         partReward.RemoveRepeatObj();
+        GameData.Instance.profileDictionary["0"].Gold = goldReward;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZendaRa;
 using UnityEngine;
 /// <summary>
@@ -36,16 +37,16 @@ public class MonsterData : ZendaRaObject
         this.name = values[1];
         this.describe = values[2];
         this.part = TableUtil.LoadStringArray(values[3]);
-        this.skillPrefer1 = (SkillType)(int)float.Parse(values[4]);
-        this.preferRate1 = float.Parse(values[5]);
-        this.skillPrefer2 = (SkillType)(int)float.Parse(values[6]);
-        this.preferRate2 = float.Parse(values[7]);
-        this.skillPrefer3 = (SkillType)(int)float.Parse(values[8]);
-        this.preferRate3 = float.Parse(values[9]);
-        this.HP = float.Parse(values[10]);
-        this.ATK = float.Parse(values[11]);
-        this.DEF = float.Parse(values[12]);
-        this.DOG = float.Parse(values[13]);
+        this.skillPrefer1 = (SkillType)(int)float.Parse(values[4], CultureInfo.InvariantCulture);
+        this.preferRate1 = float.Parse(values[5], CultureInfo.InvariantCulture);
+        this.skillPrefer2 = (SkillType)(int)float.Parse(values[6], CultureInfo.InvariantCulture);
+        this.preferRate2 = float.Parse(values[7], CultureInfo.InvariantCulture);
+        this.skillPrefer3 = (SkillType)(int)float.Parse(values[8], CultureInfo.InvariantCulture);
+        this.preferRate3 = float.Parse(values[9], CultureInfo.InvariantCulture);
+        this.HP = float.Parse(values[10], CultureInfo.InvariantCulture);
+        this.ATK = float.Parse(values[11], CultureInfo.InvariantCulture);
+        this.DEF = float.Parse(values[12], CultureInfo.InvariantCulture);
+        this.DOG = float.Parse(values[13], CultureInfo.InvariantCulture);
         this.skills = TableUtil.LoadStringArray(values[14]);
     }
 

@@ -7,8 +7,8 @@ using ZendaRa;
 public class MonsterDataManager
 {
     /// <summary>
-    /// Table rules are the same as for AIDataManager: no header row, unique Ids, and a trailing
-    /// empty column is lost to Trim.
+    /// Table rules are the same as for AIDataManager: no header row and unique Ids; a trailing
+    /// empty column is kept.
     /// </summary>
     public static void GenerateData(out List<MonsterData> list, out Dictionary<string, MonsterData> dictionary)
     {
@@ -21,12 +21,12 @@ public class MonsterDataManager
         string localPath = string.Format("{0}{1}", tableDataPath, tableName);
         TextAsset textAsset = Resources.Load(localPath, typeof(TextAsset)) as TextAsset;
 
-        // Splits on '\n' only; the Trim below removes any '\r'.
+        // Splits on '\n' only; the Trim below removes any '\r' and keeps the tabs.
         string[] lines = textAsset.text.Split("\n"[0]);
 
         foreach (string l in lines)
         {
-            string line = l.Trim();
+            string line = l.Trim(' ', '\r');
             if (line.Length > 0)
             {
                 MonsterData data = new MonsterData(line);

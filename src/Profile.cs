@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using ZendaRa;
@@ -37,8 +38,8 @@ public class Profile : ZendaRaObject
     }
 
     /// <summary>
-    /// Expects at least 13 tab-separated columns; float.Parse uses the current culture, so a
-    /// comma-decimal locale can misread values such as "1.5".
+    /// Expects at least 13 tab-separated columns; decimals such as "1.5" are read with a '.'
+    /// separator on any locale.
     /// </summary>
     public Profile(string line)
     {
@@ -51,10 +52,10 @@ public class Profile : ZendaRaObject
         _Gold = int.Parse(ps[4]);
         _Diamond = int.Parse(ps[5]);
         _Exp = int.Parse(ps[6]);
-        _ATK = float.Parse(ps[7]);
-        _DEF = float.Parse(ps[8]);
-        _HP = float.Parse(ps[9]);
-        _DOG = float.Parse(ps[10]);
+        _ATK = float.Parse(ps[7], CultureInfo.InvariantCulture);
+        _DEF = float.Parse(ps[8], CultureInfo.InvariantCulture);
+        _HP = float.Parse(ps[9], CultureInfo.InvariantCulture);
+        _DOG = float.Parse(ps[10], CultureInfo.InvariantCulture);
         _GoldMax = int.Parse(ps[11]);
         _AdsCount = int.Parse(ps[12]);
 

@@ -24,7 +24,7 @@ public class RechargeDataManager
         string[] lines = textAsset.text.Split(new char[]{'\n'});
         foreach(string line in lines)
         {
-            string dataLine = line.Trim();
+            string dataLine = line.Trim(' ', '\r');
             if(dataLine.Length > 0)
             {
                 RechargeData newData = new RechargeData(dataLine);

@@ -54,6 +54,8 @@ public class RotateTransform : MonoBehaviour
 			currentSamplingCount = i;
 		}
 		
+		// RotateWithBack may have set a live frame time meanwhile; the average starts from zero.
+		deltaTime = 0;
 		for( int i = 0; i < samplingCount; ++i )
 		{
 			deltaTime += deltaTimeSample[i];
@@ -88,6 +90,11 @@ public class RotateTransform : MonoBehaviour
 			deltaTime = Time.deltaTime;
 		}
 		
+		if( coroutineDataBox.backDuration > 0 )
+		{
+			// A rotation still running is put back to its start before it is stopped.
+			Transform[coroutineDataBox.index].rotation = coroutineDataBox.transformIsOverturned ? Quaternion.Euler( new Vector3( 0, 0, - ( initRotation[coroutineDataBox.index].eulerAngles.z ) ) ) : initRotation[coroutineDataBox.index];
+		}
 		// A coroutine started by name can only be stopped by that name, so this string must match
 		// the StartCoroutine call below.
 		StopCoroutine("rotateWithBack");

@@ -32,12 +32,14 @@ public class StartSceneView : MonoBehaviour {
         if (type == LoadEvenetType.SUCCESS)
         {
             Tiptext.text = LTLocalization.GetText("1");  //     Please click start游戏开始提示
-            // Start is hooked up only after data loads; on a timeout the button is never wired.
+            // Start is hooked up only after data loads; on a timeout the button is never wired
+            // and stays off.
             startButton.onClick.AddListener(LoadHomeScene);
         }
         else if (type == LoadEvenetType.NETWORK_TIMEOUT)
         {
             Tiptext.text = LTLocalization.GetText("2");  //读取失败
+            startButton.enabled = false;
         }
         // Set for any result, so the bar completes even after a failure.
         loadSuccess = true;
@@ -53,9 +55,9 @@ public class StartSceneView : MonoBehaviour {
 
     IEnumerator processBar()
     {
-        // Runs at most 500 frames; once loaded it eases to 0.5, then 0.9, and after frame 200
-        // snaps to 1 and enables start.
-        for (int i = 0; i < 500; i++)
+        // Runs 500 frames, or on until loaded; once loaded it eases to 0.5, then 0.9, and after
+        // frame 200 snaps to 1 and enables start.
+        for (int i = 0; i < 500 || !loadSuccess; i++)
         {
             yield return null;
             

@@ -32,6 +32,8 @@ namespace Game.Tests
                 Assert.Equal(new[] { "icon_202" }, PartIcons(game));
                 game.Run("click yes");
                 Assert.Null(game.Call("UnityEngine.GameObject", "Find", "LevelUpView"));
+                // The owned part 302 pays its price in gold instead.
+                Assert.Equal(150 + 50, (int)game.Static("GameData", "Instance").profileDictionary["0"].Gold);
             }
             using (GameSession game = new GameSession(saves))
             {
@@ -41,6 +43,21 @@ namespace Game.Tests
                 Assert.Equal(300, (int)profile.Exp);
                 Assert.Equal(5, (int)profile.Diamond);
                 Assert.True((bool)game.Static("GameData", "Instance").partEquipDataDictionary["202"].UnLock);
+            }
+        }
+
+        [Fact]
+        public void ExpBoughtAtTheLastLevelIsStillAdded()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.Run("wait 10", "click Play_Button", "wait 3");
+                dynamic profile = game.Static("GameData", "Instance").profileDictionary["0"];
+                profile.Exp = 1000000;
+                string bought = game.Run("click ExpCost", "click Button", "wait 3", "show LevelUpView");
+                Assert.Contains("levelText \"level 7\"", bought);
+                Assert.DoesNotContain("[Exception]", bought);
+                Assert.Equal(1000100, (int)profile.Exp);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -40,8 +41,8 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void AMissingTableShowsTheLoadFailureAndPlayDoesNothing()
+        /// <summary>A copy of the game's Resources folder that a test may change.</summary>
+        static string CopyResources()
         {
             string resources = Directory.CreateTempSubdirectory("game-res").FullName;
             foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "Resources"), "*", SearchOption.AllDirectories))
@@ -50,11 +51,63 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
+            return resources;
+        }
+
+        [Fact]
+        public void AMissingTableShowsTheLoadFailureAndPlayDoesNothing()
+        {
+            string resources = CopyResources();
             File.Delete(Path.Combine(resources, "Table", "StageData.txt"));
             using (GameSession game = new GameSession(null, resources))
             {
                 Assert.Contains("Tiptext \"The game data failed to load\"", game.Run("wait 10", "show Canvas"));
                 Assert.DoesNotContain("loaded HomeScene", game.Run("click Play_Button", "wait 3"));
+            }
+        }
+
+        [Fact]
+        public void AMonsterRowWithAnEmptyLastColumnLoadsWithNoSkills()
+        {
+            string resources = CopyResources();
+            string table = Path.Combine(resources, "Table", "MonsterData.txt");
+            File.WriteAllText(table, File.ReadAllText(table).Replace("\t1011,1003\n", "\t\n"));
+            using (GameSession game = new GameSession(null, resources))
+            {
+                Assert.Contains("Tiptext \"Tap Play to start\"", game.Run("wait 10", "show Canvas"));
+                Assert.Empty((string[])game.Static("GameData", "Instance").monsterDataDictionary["1"].skills);
+            }
+        }
+
+        [Fact]
+        public void OnACommaDecimalLocaleTheTablesReadTheirDecimals()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (GameSession game = new GameSession())
+                {
+                    game.Run("wait 10");
+                    Assert.Equal(0.8f, (float)game.Static("GameData", "Instance").monsterDataDictionary["1"].preferRate1);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void DataThatLoadsLateStillEnablesPlay()
+        {
+            using (GameSession game = new GameSession())
+            {
+                object framework = game.Static("ZendaRa.ZendaRaFramework", "Instance");
+                framework.GetType().GetField("createdFrame", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(framework, 600);
+                Assert.Contains("Play_Button [button, not interactable]", game.Run("wait 19", "show Play_Button"));
+                Assert.Contains("Play_Button [button]", game.Run("wait 8", "show Play_Button"));
+                Assert.Contains("[Scene] loaded HomeScene", game.Run("click Play_Button", "wait 3"));
             }
         }
     }
