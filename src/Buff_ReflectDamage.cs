@@ -23,6 +23,13 @@ public class Buff_ReflectDamage : Buff
         Singleton<XJEventManager>.Instance.RemoveListener("Enemy_DealPostBuff", OnDealPostBuff);
         Singleton<XJEventManager>.Instance.RemoveListener("Player_DealPostBuff", OnDealPostBuff);
     }
+    void OnDestroy()
+    {
+        if (character_goal is PlayerDog)
+            ((PlayerDog)character_goal).AttackDamageEvent -= OnAttackDamageEvent;
+        if (character_goal is EnemyDog)
+            ((EnemyDog)character_goal).AttackDamageEvent -= OnAttackDamageEvent;
+    }
 
     public override void Init(BuffInfo buffInfo, BaseCharacter character_causer, BaseCharacter character_goal)
     {

@@ -12,6 +12,9 @@ public class Buff_Rush : Buff
     bool buffEffect;
     public override void Init(BuffInfo buffInfo, BaseCharacter character_causer, BaseCharacter character_goal)
     {
+        // Reapplying first takes back the speed that the last application added.
+        if (buffEffect)
+            character_goal.CharacterData.Speed_Forward -= buffData.value;
         base.Init(buffInfo, character_causer, character_goal);
         buffEffect = false;
         // Reapplying restarts the delay rather than running two timers.

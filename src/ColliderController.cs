@@ -144,7 +144,7 @@ public class ColliderController : MonoBehaviour
             TriggerAllCollider(isTrigger);
         else
             TriggerAllCollider(isTrigger, except);
-        // After the delay the opposite state is applied, with the same exception tag.
+        // After the delay the opposite state is applied the same way, with the same exception tag.
         StartCoroutine(RecoverTrigger(recoverTime, !isTrigger, except));
     }
 
@@ -169,6 +169,9 @@ public class ColliderController : MonoBehaviour
     IEnumerator RecoverTrigger(float time, bool isTrigger, string except)
     {
         yield return Yielders.GetWaitForSeconds(time);
-        TriggerAllCollider(isTrigger, except);
+        if (except.Equals(string.Empty))
+            TriggerAllCollider(isTrigger);
+        else
+            TriggerAllCollider(isTrigger, except);
     }
 }

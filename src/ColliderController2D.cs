@@ -174,9 +174,8 @@ public class ColliderController2D : MonoBehaviour
         {
             TriggerAllCollider(isTrigger, except);
         }
-        // Restores the opposite state after recoverTime seconds, always through the except
-        // overload. If this object is disabled first, the coroutine stops and the boxes stay
-        // switched.
+        // Restores the opposite state after recoverTime seconds, choosing the overload the same
+        // way. If this object is disabled first, the coroutine stops and the boxes stay switched.
         StartCoroutine(RecoverTrigger(recoverTime, !isTrigger, except));
     }
 
@@ -203,6 +202,13 @@ public class ColliderController2D : MonoBehaviour
     private IEnumerator RecoverTrigger(float time, bool isTrigger, string except)
     {
         yield return Yielders.GetWaitForSeconds(time);
-        TriggerAllCollider(isTrigger, except);
+        if (except.Equals(string.Empty))
+        {
+            TriggerAllCollider(isTrigger);
+        }
+        else
+        {
+            TriggerAllCollider(isTrigger, except);
+        }
     }
 }

@@ -117,6 +117,7 @@ public class Dog : BaseCharacter
     public virtual void OnDisable()
     {
         XJEventManager.Instance.RemoveListener("STAGE_RESTART", OnStageRestart);
+        Messenger.RemoveListener<int>("SWITCH_PLAYER", OnSwitchPlayer);
     }
 
     /// <summary>
@@ -288,8 +289,7 @@ public class Dog : BaseCharacter
 
         ChangeSortingOrder();
 
-        // Added on every Init without a matching removal here, so a reused dog can hold the
-        // handler more than once.
+        // Added on every Init and removed in OnDisable, so a pooled or destroyed dog lets it go.
         Messenger.AddListener<int>("SWITCH_PLAYER", OnSwitchPlayer);
         gameOver = false;
         // Set last so that a failure partway through the first Init runs InitOnlyOnce again next

@@ -33,7 +33,7 @@ public class DogSkin : MonoBehaviour
             Debug.LogWarning("SkeletonAnimator = null");
         }
         sprites = new List<Sprite>();
-        emptySprite = new Sprite();
+        emptySprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
         // Each index is a fixed body slot, named "group_position" in the hierarchy. SetSkin
         // depends on this order: index 0 is 1_1, 1 and 2 are group 2, 3 to 8 are group 3, 9 to 12
         // are group 4, and 13 to 16 are groups 5 to 8.
@@ -212,23 +212,23 @@ public class DogSkin : MonoBehaviour
                 {
                     case "zhizhu_EYE":
                     case "zhizhu_wuqi":
-                        tempQ = new Quaternion(0, 0, 0, 0);
+                        tempQ = Quaternion.identity;
                         break;
                     default:
                         break;
                 }
             }
 
-            // Each slot holds one effect as its first child. The old one is destroyed before the
-            // new one is parented, so GetChild(0) still points at the old effect. Destroy is
-            // deferred to the end of the frame, so both exist until then. For type "2", the effect
-            // goes on 2_2, the second sprite of the pair.
+            // Each slot holds one effect as its first child. The old one is destroyed at once,
+            // before the new one is parented, so a later part for the same slot in the same call
+            // finds the new effect at GetChild(0). For type "2", the effect goes on 2_2, the second
+            // sprite of the pair.
             switch (GameData.Instance.partEquipDataDictionary[equipPartID].type2)
             {
                 case "1":
                     if (spriteRenderer[0].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[0].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[0].transform.GetChild(0).gameObject);
                     }
 
                     effect.transform.SetParent(spriteRenderer[0].transform);
@@ -236,7 +236,7 @@ public class DogSkin : MonoBehaviour
                 case "2":
                     if (spriteRenderer[2].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[2].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[2].transform.GetChild(0).gameObject);
                     }
 
                     effect.transform.SetParent(spriteRenderer[2].transform);
@@ -244,7 +244,7 @@ public class DogSkin : MonoBehaviour
                 case "5":
                     if (spriteRenderer[13].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[13].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[13].transform.GetChild(0).gameObject);
                     }
 
                     effect.transform.SetParent(spriteRenderer[13].transform);
@@ -252,7 +252,7 @@ public class DogSkin : MonoBehaviour
                 case "6":
                     if (spriteRenderer[14].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[14].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[14].transform.GetChild(0).gameObject);
                     }
 
                     effect.transform.SetParent(spriteRenderer[14].transform);
@@ -260,7 +260,7 @@ public class DogSkin : MonoBehaviour
                 case "7":
                     if (spriteRenderer[15].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[15].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[15].transform.GetChild(0).gameObject);
                     }
 
                     effect.transform.SetParent(spriteRenderer[15].transform);
@@ -268,7 +268,7 @@ public class DogSkin : MonoBehaviour
                 case "8":
                     if (spriteRenderer[16].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[16].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[16].transform.GetChild(0).gameObject);
                     }
 
                     effect.transform.SetParent(spriteRenderer[16].transform);
@@ -299,42 +299,42 @@ public class DogSkin : MonoBehaviour
                 case "1":
                     if (spriteRenderer[0].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[0].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[0].transform.GetChild(0).gameObject);
                     }
 
                     break;
                 case "2":
                     if (spriteRenderer[2].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[2].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[2].transform.GetChild(0).gameObject);
                     }
 
                     break;
                 case "5":
                     if (spriteRenderer[13].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[13].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[13].transform.GetChild(0).gameObject);
                     }
 
                     break;
                 case "6":
                     if (spriteRenderer[14].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[14].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[14].transform.GetChild(0).gameObject);
                     }
 
                     break;
                 case "7":
                     if (spriteRenderer[15].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[15].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[15].transform.GetChild(0).gameObject);
                     }
 
                     break;
                 case "8":
                     if (spriteRenderer[16].transform.childCount > 0)
                     {
-                        Destroy(spriteRenderer[16].transform.GetChild(0).gameObject);
+                        DestroyImmediate(spriteRenderer[16].transform.GetChild(0).gameObject);
                     }
 
                     break;

@@ -439,6 +439,8 @@ public class FightSceneManager : MonoBehaviour
 
         OnStageEnter();
 
+        // A start still pending from Init or an earlier Reset is dropped, so only this one fires.
+        StopAllCoroutines();
         StartCoroutine(WaitForStart());
 
 
@@ -544,7 +546,7 @@ public class FightSceneManager : MonoBehaviour
             {
                 Singleton<XJEventManager>.Instance.PostNotification("GAME_WIN", bc, EventArgs.Empty);
      
-                // "-1" means the whole story is cleared, so any win is saved.
+                // "-1" means nothing is cleared yet, so the first win is saved.
                 if (GameData.Instance.profileDictionary["0"].MainMissionProgress.Equals("-1"))
                 {
                     //-1 为通关，直接保存

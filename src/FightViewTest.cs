@@ -195,8 +195,8 @@ public class FightViewTest : BaseView
 
         // Fraction of the way through the old level, taken between the thresholds of rows Lv_old-1
         // and Lv_old. With thresholds 100 and 300 and Exp_Old 150, it is (150-100)/(300-100) =
-        // 0.25. Lv_old must be at least 1 and below the list count.
-        float starPersent = (float)(Exp_Old - GameData.Instance.levelDataList[Lv_old - 1].Exp) / (GameData.Instance.levelDataList[Lv_old].Exp - GameData.Instance.levelDataList[Lv_old - 1].Exp);
+        // 0.25. The last level has no next threshold, so its fraction is 0.
+        float starPersent = Lv_old < GameData.Instance.levelDataList.Count ? (float)(Exp_Old - GameData.Instance.levelDataList[Lv_old - 1].Exp) / (GameData.Instance.levelDataList[Lv_old].Exp - GameData.Instance.levelDataList[Lv_old - 1].Exp) : 0f;
 
         int goldReward;
         List<string> partReward;
@@ -210,7 +210,7 @@ public class FightViewTest : BaseView
 
         // Same fraction as starPersent, for the new level. Lv_new - Lv_old is how many full bars
         // the progress bar plays through.
-        float endPersent = (float)(Exp_New - GameData.Instance.levelDataList[Lv_new - 1].Exp) / (GameData.Instance.levelDataList[Lv_new].Exp - GameData.Instance.levelDataList[Lv_new - 1].Exp);
+        float endPersent = Lv_new < GameData.Instance.levelDataList.Count ? (float)(Exp_New - GameData.Instance.levelDataList[Lv_new - 1].Exp) / (GameData.Instance.levelDataList[Lv_new].Exp - GameData.Instance.levelDataList[Lv_new - 1].Exp) : 0f;
         int New_exp_ID = 0;
 
         for (int k = 0; k < GameData.Instance.levelDataList.Count; k++)
@@ -359,6 +359,10 @@ public class FightViewTest : BaseView
             AudioManager.Instance.PlayTone("UI_Click");
             dota101.DORestartAllById("101");
             Time.timeScale = 1F;
+            // Play resumes at normal speed, so the double-speed toggle shows off again.
+            IsDoubleSpeed = false;
+            ON.SetActive(false);
+            OFF.SetActive(true);
             pausePanel.SetActive(false);
         });
         restartBtn.onClick.AddListener(() =>

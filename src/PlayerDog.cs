@@ -74,6 +74,7 @@ public class PlayerDog : Dog
         Singleton<XJEventManager>.Instance.RemoveListener("GAME_WIN", OnGameOver);
         Singleton<XJEventManager>.Instance.RemoveListener("GAME_FAIL", OnGameOver);
         AttackDamageFrameEvent -= OnAttackDamageFrameEvent;
+        Messenger.RemoveListener<string, int>("SkillChosen", OnSkillChoosen);
     }
 
     /// <summary>

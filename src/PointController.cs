@@ -70,11 +70,12 @@ public class PointController : MonoBehaviour
         {
             if (autoCreateIfNotExist)
             {
-                // Created points are not stored in the dictionary, so each call with the same
-                // unknown name makes a new object.
+                // Created points are stored in the dictionary, so a later call with the same name
+                // finds the same object.
                 GameObject root = new GameObject(pointName);
                 root.transform.SetParent(pointsRoot);
                 root.transform.localPosition = Vector3.zero;
+                pointDictionary.Add(pointName, root.transform);
                 return root.transform;
             }
             else

@@ -120,7 +120,7 @@ public class SkillButton : MonoBehaviour
         circleMask.fillAmount = CurrentCD / (cDMax + 0.000000001f);
 
         // Rounds the remaining seconds up for display, e.g. 2.1 shows as 3.
-        if (CurrentCD != 0) cdText.text = (CurrentCD + 0.9999f).ToString("F0");
+        if (CurrentCD != 0) cdText.text = ((int)(CurrentCD + 0.9999f)).ToString();
         else cdText.text = string.Empty;
     }
 }

@@ -141,6 +141,8 @@ public class TotalBloodProgressBar : MonoBehaviour
         blood_cache = blood;
         bloodMax_cache = bloodMax;
         bloodMaterial = new Material(Shader.Find("ZendaRa/ProgressBar"));
+        // Each bar draws with its own material, so two bars never share limit and direction.
+        HPBarUp.material = bloodMaterial;
         HPBarUp.material.SetFloat("_Limit", 1);
         HPBarUp.material.SetFloat("_Direcion", direcion);
         ChangeBlood();

@@ -293,8 +293,13 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Sprite()
+        Sprite()
         {
+        }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite();
         }
     }
 

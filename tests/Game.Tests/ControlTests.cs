@@ -71,6 +71,9 @@ namespace Game.Tests
                 Assert.Contains("playerDogHp \"300❤️\"", restarted);
                 game.Run("click 1011", "wait 4");
                 Assert.Equal(90, (int)game.Static("DataInterface", "Instance").EnemyDog.Blood);
+                // Only the two live dogs listen; the replaced ones let go.
+                System.Delegate switchPlayer = ((dynamic)game.Static("Messenger", "eventTable"))["SWITCH_PLAYER"];
+                Assert.Equal(2, switchPlayer.GetInvocationList().Length);
 
                 Assert.Contains("[Scene] loaded HomeScene", game.Run("click homeBtn", "wait 1"));
                 dynamic profile = game.Static("GameData", "Instance").profileDictionary["0"];

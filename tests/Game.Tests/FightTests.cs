@@ -63,6 +63,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWinAtTheLastLevelStillShowsAndPaysItsReward()
+        {
+            using (GameSession game = Fight("Stage1"))
+            {
+                Profile(game).Exp = 1000000;
+                PlayUntilOver(game, "1011");
+                string win = game.Run("wait 3", "show goldGain", "show ExpObject");
+                Assert.Contains("goldGain \"50\"", win);
+                Assert.Contains("\"level 7\"", win);
+                Assert.Equal(200, (int)Profile(game).Gold);
+                Assert.Equal(1000120, (int)Profile(game).Exp);
+            }
+        }
+
+        [Fact]
         public void LosingToAStrongerDogGoesHomeAfterFourSecondsWithNothingSaved()
         {
             using (GameSession game = Fight("Stage2", "1"))

@@ -62,6 +62,30 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void APartsLastingEffectReplacesTheOneOnItsSlotAndAMonstersSpiderEffectSitsUpright()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.Run("wait 10", "click Play_Button", "wait 3");
+                object home = ((dynamic)game.Call("UnityEngine.GameObject", "Find", "HomeSceneView")).GetComponent(game.Type("HomeSceneView"));
+                dynamic skin = ((dynamic)GameSession.Field(home, "MainRole")).transform.GetChild(0).GetComponent(game.Type("DogSkin"));
+                dynamic slot = ((dynamic)GameSession.Field(skin, "spriteRenderer"))[0].transform;
+                Part(game, "101").permanentEffect = "glow";
+                Part(game, "102").permanentEffect = "zhizhu_EYE";
+
+                skin.SetSkin("101", false);
+                skin.SetSkin(new[] { "101", "102" }, false);
+                game.Run("wait 0.1");
+                Assert.Equal(1, (int)slot.childCount);
+                Assert.Equal("zhizhu_EYE(Clone)", (string)slot.GetChild(0).name);
+
+                skin.SetSkin("102", true);
+                game.Run("wait 0.1");
+                Assert.Equal(1f, (float)slot.GetChild(0).localRotation.w);
+            }
+        }
+
         [Theory]
         [InlineData("102", "ATK", "ATK", 40f, 5)]
         [InlineData("103", "DEF", "DEF", 20f, 5)]
