@@ -335,8 +335,8 @@ namespace ZendaRa.StrategyGameKit
             // remaining distance is counted down by the absolute step.
             pushSpeed = (direction * distance) / time;
 
-            StopCoroutine(DoPush());
-            StartCoroutine(DoPush());
+            StopCoroutine("DoPush");
+            StartCoroutine("DoPush");
             OnPush();
         }
 
@@ -347,7 +347,7 @@ namespace ZendaRa.StrategyGameKit
             while (pushDistance > 0)
             {
                 float delta = pushSpeed * TimeManager.FrameTime;
-                Translate(Mathf.Min(pushDistance, delta), 0);
+                Translate(Mathf.Clamp(delta, -pushDistance, pushDistance), 0);
                 pushDistance -= Mathf.Abs(delta);
                 yield return 0;
             }

@@ -45,6 +45,11 @@ namespace ZendaRa.StrategyGameKit
             }
         }
 
+        void Update()
+        {
+            DoBuff();
+        }
+
         void LateUpdate()
         {
             DoLateUpdate();

@@ -72,6 +72,10 @@ namespace ZendaRa.StrategyGameKit
             {
                 OpponentContainer_Pre = new List<CharacterUnit>(10);
             }
+            if (OpponentContainer_Loop == null)
+            {
+                OpponentContainer_Loop = new List<CharacterUnit>(10);
+            }
             // The monster comes from DataInterface's current stage, not the stageId argument. In
             // Endless mode Init receives "-1" while the monster still comes from the current
             // stage.
@@ -106,7 +110,10 @@ namespace ZendaRa.StrategyGameKit
             //清除list
             PlayerTeamList.Clear();
             OpponentTeamList.Clear();
-            TeammateContainer.Clear();
+            if (TeammateContainer != null)
+            {
+                TeammateContainer.Clear();
+            }
             //初始化开场敌军
             OpponentContainer_Pre.Clear();
             OpponentContainer_Pre.Add(new CharacterUnit(GameData.Instance.stageDataDictionary[DataInterface.Instance.CurrentStageId].MonsterID, 0, new BornConfig(new Vector3(4f, -2.9f, 0))));
@@ -167,7 +174,7 @@ namespace ZendaRa.StrategyGameKit
                 else
                 //无出生配置出生在默认点
                 {
-                    GOTemp.transform.position = new Vector3(FightSceneManager.Instance.PointConfig.TeammateBornPositionX,
+                    GOTemp.transform.position = new Vector3(FightSceneManager.Instance.PointConfig.EnemyBornPositionX,
                         Random.Range(FightSceneManager.Instance.PointConfig.MoveRangeY_Min, FightSceneManager.Instance.PointConfig.MoveRangeY_Max));
                 }
                 GOTemp.layer = Layer.Enemy;
@@ -254,11 +261,18 @@ namespace ZendaRa.StrategyGameKit
                     {
                         for (int i = 0; i < OpponentContainer_Loop.Count; i++)
                         {
+                            cd = GameDataUtil.MonsterData2CharacterData(monsterDataDictionary[OpponentContainer_Loop[i].Id]);
                             GenerateOneUnit(cd, TeamType.Enemy, null);
                             yield return Yielders.GetWaitForSeconds(OpponentContainer_Loop[i].nextGap);
                         }
                         ++EndlessRepeatTimes;
                     }
+                }
+                else
+                {
+                    // With nothing to spawn, a frame passes before the next cycle, so the restart
+                    // below does not run again at once.
+                    yield return null;
                 }
 
 

@@ -49,9 +49,9 @@ namespace ZendaRa.StrategyGameKit
             while (condition)
             {
                 Vector3 vec = target.position - transform.position;
-                // Ends when the offset is zero or when the next step would carry x past the
-                // target's x; only the x axis is tested for overshoot.
-                if (vec == Vector3.zero || vec.x * initStepLength / ((Mathf.Sqrt((vec.x * vec.x + vec.y * vec.y + vec.z * vec.z)))) * (target.position.x - (transform.position.x + vec.x * initStepLength / ((Mathf.Sqrt((vec.x * vec.x + vec.y * vec.y + vec.z * vec.z)))))) < 0f)
+                // Ends when the offset is zero or when the next step would carry the object past
+                // the target, that is when the step is longer than the distance left.
+                if (vec == Vector3.zero || initStepLength > Mathf.Sqrt((vec.x * vec.x + vec.y * vec.y + vec.z * vec.z)))
                 {
                     //目标物体操作结束，将物体调到指定位置
                     transform.position = target.position;

@@ -282,9 +282,13 @@ namespace ZendaRa.StrategyGameKit
             }
 
             // Keeps the direction and sets the speed to velocityMagnitude times timeScale.
-            // Example: 10 × 0.5 gives 5. The tiny offset keeps the velocity non-zero at timeScale
-            // 0, so its direction can still be normalized when time resumes.
-            rigidbody2D.velocity = velocityMagnitude * rigidbody2D.velocity.normalized * (timeScale + 0.000000001f);
+            // Example: 10 × 0.5 gives 5. At timeScale 0 the velocity is too small to normalize, so
+            // the direction of the last moving velocity is kept for when time resumes.
+            if (rigidbody2D.velocity != Vector2.zero)
+            {
+                direction = rigidbody2D.velocity.normalized;
+            }
+            rigidbody2D.velocity = velocityMagnitude * direction * (timeScale + 0.000000001f);
         }
 
         /// <summary>
@@ -292,7 +296,7 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         protected void HideAllParticle()
         {
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; i < transform.GetChild(0).GetChild(0).childCount; i++)
             {
                 transform.GetChild(0).GetChild(0).GetChild(i).gameObject.SetActive(false);
             }
@@ -303,7 +307,7 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         protected void ShowAllParticle()
         {
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; i < transform.GetChild(0).GetChild(0).childCount; i++)
             {
                 transform.GetChild(0).GetChild(0).GetChild(i).gameObject.SetActive(true);
             }
