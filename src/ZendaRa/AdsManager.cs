@@ -46,20 +46,20 @@ namespace ZendaRa
         public void RequestInterstitial(AdsPosition position)
         {
             RemoteData remoteData = GetRemoteConfigData();
-            // The integer Range excludes the max, so rate is 0..99. The ad is skipped only when
-            // rate exceeds the setting. For example, startRate 30 shows on 31 of 100 draws, and 0
-            // still shows on 1 in 100.
+            // The integer Range excludes the max, so rate is 0..99. The ad is skipped when rate
+            // reaches the setting. For example, startRate 30 shows on 30 of 100 draws, and 0
+            // never shows.
             int rate = UnityEngine.Random.Range(0, 100);
             switch (position)
             {
                 case AdsPosition.GameStart:
-                    if (rate > remoteData.startRate) return;
+                    if (rate >= remoteData.startRate) return;
                     break;
                 case AdsPosition.GameMiddle:
-                    if (rate > remoteData.middleRate) return;
+                    if (rate >= remoteData.middleRate) return;
                     break;
                 case AdsPosition.GameEnd:
-                    if (rate > remoteData.endRate) return;
+                    if (rate >= remoteData.endRate) return;
                     break;
                 default:
                     break;

@@ -95,7 +95,9 @@ namespace ZendaRa
             }
             // Unlike the other overloads, this schedules the return whether or not the system
             // loops.
-            StartCoroutine(End());
+            if (endCoroutine != null)
+                StopCoroutine(endCoroutine);
+            endCoroutine = StartCoroutine(End());
         }
 
         public IEnumerator End()
