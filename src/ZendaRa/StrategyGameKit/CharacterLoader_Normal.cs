@@ -139,11 +139,11 @@ namespace ZendaRa.StrategyGameKit
             GameObject GOTemp;
             if (teamType == TeamType.Player)
             {
-                GOTemp = GameObject.Instantiate(Resources.Load("Prefab/Character/PlayerDog") as GameObject) as GameObject;
+                GOTemp = GameObject.Instantiate(Resources.Load("Prefab/Character/PlayerDog") as GameObject);
             }
             else
             {
-                GOTemp = GameObject.Instantiate(Resources.Load("Prefab/Character/EnemyDog") as GameObject) as GameObject;
+                GOTemp = GameObject.Instantiate(Resources.Load("Prefab/Character/EnemyDog") as GameObject);
             }
 
             GOTemp.SetActive(true);
