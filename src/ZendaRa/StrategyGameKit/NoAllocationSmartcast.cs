@@ -26,8 +26,7 @@ namespace ZendaRa.StrategyGameKit
             // For example, 0.33 plus a LookAhead of 0.1 casts 0.43 units.
             float distance = Length + LookAhead;
 
-            RaycastHit2D hit = Physics2D.Raycast(origin, direction, distance, LayerMask);
-            return hit;
+            return Physics2D.Raycast(origin, direction, distance, LayerMask);
         }
     }
 }
