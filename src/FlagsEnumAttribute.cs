@@ -2,16 +2,16 @@ using UnityEngine;
 
 
 /// <summary>
-/// A PropertyAttribute, so a property drawer can use it. heatFoods stays null when the
+/// A PropertyAttribute, so a property drawer can use it. label stays null when the
 /// parameterless constructor is used.
 /// </summary>
 public class FlagsEnumAttribute : PropertyAttribute
 {
-    public string heatFoods;
+    public string label;
 
     public FlagsEnumAttribute(string label)
     {
-        heatFoods = label;
+        this.label = label;
     }
 
     public FlagsEnumAttribute()
