@@ -45,7 +45,7 @@ public class StageChooseView : BaseView
                 page--;
                 ButtonEnableDetect();
             }
-            ResetAllSkillButton();
+            ResetAllStageButton();
             dota120.DORestartById("120");
             ZendaRa.AudioManager.Instance.PlayTone("UI_Click");
         });
@@ -57,7 +57,7 @@ public class StageChooseView : BaseView
                 page++;
                 ButtonEnableDetect();
             }
-            ResetAllSkillButton();
+            ResetAllStageButton();
             dota120.DORestartById("120");
             ZendaRa.AudioManager.Instance.PlayTone("UI_Click");
         });
@@ -73,7 +73,7 @@ public class StageChooseView : BaseView
     }
 
 
-    void ResetAllSkillButton()
+    void ResetAllStageButton()
     {
         for (int index = 0; index < stageButton.Length; index++)
         {
@@ -138,7 +138,7 @@ public class StageChooseView : BaseView
         
 
         gold.GetComponent<CoinsDisplay>().Refresh();
-        ResetAllSkillButton();
+        ResetAllStageButton();
         ButtonEnableDetect();
     }
 
