@@ -22,20 +22,20 @@ public class CanSeeOfView : MonoBehaviour
     }
     void OnViewChanged()
     {
-        bool flag = false;
+        bool visible = false;
         var topOfView =  Singleton<ContextManager>.Instance.PeekStackTopView();
         for (int i = 0; i < TopOfView.Length; i++)
         {
             // An entry equal to AnyView never counts, even when it matches the top view.
             if (topOfView.Equals(TopOfView[i]) && TopOfView[i] != AnyView)
-                flag = true;
+                visible = true;
         }
         for (int i = 0; i < objects.Length; i++)
         {
             if (objects[i].gameObject)
             {
                 // All objects share one flag: all are shown or all are hidden.
-                objects[i].SetActive(flag);
+                objects[i].SetActive(visible);
             }
         }
     }

@@ -119,10 +119,10 @@ public sealed class StorySystem : MonoBehaviour
             yield return 0;
         }
 
-        ZendaRaFramework.Instance.loadEvent += (obj) =>
+        ZendaRaFramework.Instance.loadEvent += (type) =>
         {
             // Stories are only started after login.
-            if (obj == ZendaRa.LoadEvenetType.SUCCESS)
+            if (type == ZendaRa.LoadEvenetType.SUCCESS)
             {
                 ReDetect();
             }
