@@ -102,8 +102,7 @@ public class FightCandidateConfig
         set
         {
             fightCandidateList = value;
-            string[] temp = fightCandidateList.ToArray();
-            PlayerPrefsX.SetStringArray(pKey, temp);
+            PlayerPrefsX.SetStringArray(pKey, fightCandidateList.ToArray());
         }
         get
         {

@@ -68,8 +68,7 @@ public class StageChooseView : BaseView
     void ScreenAspect()
     {
         // Stretches the background horizontally in proportion to the camera aspect.
-        float fz = 0.56325f * Camera.main.aspect - 0.0035f;
-        BG.localScale = new Vector3(fz, 1, 1);
+        BG.localScale = new Vector3(0.56325f * Camera.main.aspect - 0.0035f, 1, 1);
     }
 
 
