@@ -45,7 +45,7 @@ public class StageChooseView : BaseView
                 page--;
                 ButtonEnableDetect();
             }
-            ResetAllSkillButton();
+            ResetAllStageButton();
             dota120.DORestartById("120");
             ZendaRa.AudioManager.Instance.PlayTone("UI_Click");
         });
@@ -57,7 +57,7 @@ public class StageChooseView : BaseView
                 page++;
                 ButtonEnableDetect();
             }
-            ResetAllSkillButton();
+            ResetAllStageButton();
             dota120.DORestartById("120");
             ZendaRa.AudioManager.Instance.PlayTone("UI_Click");
         });
@@ -68,12 +68,11 @@ public class StageChooseView : BaseView
     void ScreenAspect()
     {
         // Stretches the background horizontally in proportion to the camera aspect.
-        float fz = 0.56325f * Camera.main.aspect - 0.0035f;
-        BG.localScale = new Vector3(fz, 1, 1);
+        BG.localScale = new Vector3(0.56325f * Camera.main.aspect - 0.0035f, 1, 1);
     }
 
 
-    void ResetAllSkillButton()
+    void ResetAllStageButton()
     {
         for (int index = 0; index < stageButton.Length; index++)
         {
@@ -138,7 +137,7 @@ public class StageChooseView : BaseView
         
 
         gold.GetComponent<CoinsDisplay>().Refresh();
-        ResetAllSkillButton();
+        ResetAllStageButton();
         ButtonEnableDetect();
     }
 
