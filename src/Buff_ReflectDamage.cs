@@ -48,11 +48,11 @@ public class Buff_ReflectDamage : Buff
         // No tone is played when this buff stacks.
         roundRemain = buffData.roundLimit;
     }
-    void OnAttackDamageEvent(object sender, int args0)
+    void OnAttackDamageEvent(object sender, int damage)
     {
         // Only the latest hit counts because each one overwrites the amount: 50 damage and value
         // 0.2 store 10.
-        reflectDamageValue = (int)(args0 * buffData.value);
+        reflectDamageValue = (int)(damage * buffData.value);
     }
 
     IEnumerator PlayTone(float toneDelay)

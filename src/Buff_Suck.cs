@@ -88,11 +88,11 @@ public class Buff_Suck : Buff
             ((EnemyDog)character_goal).AttackDamageEvent -= OnAttackDamageEvent;
     }
 
-    void OnAttackDamageEvent(object sender, int args0)
+    void OnAttackDamageEvent(object sender, int damage)
     {
         // Heals at once on every hit. Abs makes negative damage heal too: 80 damage and value 0.25
         // give +20.
-        character_goal.SetBlood(character_goal.Blood + (int)Mathf.Abs(args0 * buffData.value), true);
+        character_goal.SetBlood(character_goal.Blood + (int)Mathf.Abs(damage * buffData.value), true);
     }
 
 }

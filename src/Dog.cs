@@ -82,10 +82,10 @@ public class Dog : BaseCharacter
     /// Each raiser returns early when nobody has subscribed, so raising with no listeners is a
     /// no-op.
     /// </summary>
-    public void OnWillAttackEvent(int args0)
+    public void OnWillAttackEvent(int instanceId)
     {
         if (WillAttackEvent == null) return;
-        WillAttackEvent(this, args0);
+        WillAttackEvent(this, instanceId);
     }
 
     public void OnAttackDamageFrameEvent()
@@ -94,10 +94,10 @@ public class Dog : BaseCharacter
         AttackDamageFrameEvent(this);
     }
 
-    public void OnAttackDamageEvent(int args0)
+    public void OnAttackDamageEvent(int damage)
     {
         if (AttackDamageEvent == null) return;
-        AttackDamageEvent(this, args0);
+        AttackDamageEvent(this, damage);
     }
 
     #endregion
