@@ -317,22 +317,22 @@ public class EnemyDog : Dog
 					int damage = (int)(AttackValue *((1F-defence/GameData.Instance.globalDataDictionary["5"].value))*GameData.Instance.attackDataDictionary[skill_thisRound].SkillDemage);
 					OnAttackDamageEvent (damage);
 					DataInterface.Instance.PlayerDog.SetBlood (DataInterface.Instance.PlayerDog.Blood - damage, true);
-					float flip2 = 0;
+					float reflectRate = 0;
 					// Every "1008" buff on the player's buff bar adds its value to the share of
 					// damage reflected back. Two buffs at 0.2 reflect 105 * 0.4 = 42.
 					for(int i=0;i<FightViewTest.Instance._1PBuffList.childCount;i++)
 					{
 						if(FightViewTest.Instance._1PBuffList.GetChild(i).name=="1008")
 						{
-							flip2 += GameData.Instance.buffDataDictionary["1008"].value;
+							reflectRate += GameData.Instance.buffDataDictionary["1008"].value;
 						}
 					}
-					if (flip2 != 0)
+					if (reflectRate != 0)
 					{
 						DataInterface.Instance.EnemyDog.AnimationBridge.animator.Play("wounded");
 					}
-					int damage2 = (int)(damage * flip2);
-					DataInterface.Instance.EnemyDog.SetBlood (DataInterface.Instance.EnemyDog.Blood - damage2, true);
+					int reflectDamage = (int)(damage * reflectRate);
+					DataInterface.Instance.EnemyDog.SetBlood (DataInterface.Instance.EnemyDog.Blood - reflectDamage, true);
 
 					// Enemy death is checked before player death, so reflected damage can kill the
 					// enemy in the same frame.

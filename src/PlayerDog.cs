@@ -295,8 +295,8 @@ public class PlayerDog : Dog
                 {
                     DataInterface.Instance.PlayerDog.AnimationBridge.animator.Play("wounded");
                 }
-                int value1 = (int)(value * (Proportion));
-                DataInterface.Instance.PlayerDog.SetBlood(DataInterface.Instance.PlayerDog.Blood - value1, true);
+                int reflectDamage = (int)(value * (Proportion));
+                DataInterface.Instance.PlayerDog.SetBlood(DataInterface.Instance.PlayerDog.Blood - reflectDamage, true);
 
                 // The player's death is checked before the enemy's, and both can die on the same
                 // hit.
