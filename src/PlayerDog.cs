@@ -257,8 +257,8 @@ public class PlayerDog : Dog
     void OnAttackDamageFrameEvent(object sender)
     {
         //计算双方伤害 防御 闪避
-        float recoverDefence = Mathf.Clamp(DataInterface.Instance.EnemyDog.DefenceValue, float.MinValue, GameData.Instance.globalDataDictionary["5"].value);
-        float recoverDogValue = Mathf.Clamp(DataInterface.Instance.EnemyDog.DodgeValue, float.MinValue, GameData.Instance.globalDataDictionary["6"].value);
+        float defence = Mathf.Clamp(DataInterface.Instance.EnemyDog.DefenceValue, float.MinValue, GameData.Instance.globalDataDictionary["5"].value);
+        float dodge = Mathf.Clamp(DataInterface.Instance.EnemyDog.DodgeValue, float.MinValue, GameData.Instance.globalDataDictionary["6"].value);
         // 造成伤害的是自己
         if (DataInterface.Instance.CurrentTurn == TeamType.Player)
         {          
@@ -268,14 +268,14 @@ public class PlayerDog : Dog
         {
             // Hit roll: with cap "6" = 100 and dodge 30, a hit needs Random.value > 0.3, which is
             // about 70%. Dodge at the cap means every attack misses.
-            if (Random.value * GameData.Instance.globalDataDictionary["6"].value > recoverDogValue)
+            if (Random.value * GameData.Instance.globalDataDictionary["6"].value > dodge)
             {
                 //1.计算伤害 扣血
                 DataInterface.Instance.EnemyDog.AnimationBridge.animator.Play("wounded");
                 DataInterface.Instance.EnemyDog.OnHit(new HitEventArgs());
                 // Example: ATK 100, defence 20, cap "5" 100, SkillDemage 1.5 gives 100 * 0.8 * 1.5
                 // = 120. The cast to int truncates.
-                int value = (int)(AttackValue * (1f - recoverDefence / GameData.Instance.globalDataDictionary["5"].value) * GameData.Instance.attackDataDictionary[skill_thisRound].SkillDemage);
+                int value = (int)(AttackValue * (1f - defence / GameData.Instance.globalDataDictionary["5"].value) * GameData.Instance.attackDataDictionary[skill_thisRound].SkillDemage);
                 OnAttackDamageEvent(value);
                 DataInterface.Instance.EnemyDog.SetBlood(DataInterface.Instance.EnemyDog.Blood - value, true);  
        
