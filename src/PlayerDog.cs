@@ -404,7 +404,7 @@ public class PlayerDog : Dog
     #region 输入逻辑
 
     float time = 0.0f;
-    bool flag = false;
+    bool waitingForInput = false;
     /// <summary>
     /// Counts elapsed time with smoothDeltaTime until global "8" seconds pass. A pick jumps time to
     /// that limit, so the loop ends on the same frame. AttackChooseRemainTime receives the elapsed
@@ -413,8 +413,8 @@ public class PlayerDog : Dog
     IEnumerator WaitSkillInput()
     {
         time = 0;
-        flag = true;
-        while (flag)
+        waitingForInput = true;
+        while (waitingForInput)
         {
             time += Time.smoothDeltaTime;
             DataInterface.Instance.AttackChooseRemainTime = time;
@@ -424,7 +424,7 @@ public class PlayerDog : Dog
             }
             if (time >= GameData.Instance.globalDataDictionary["8"].value)
             {
-                flag = false;
+                waitingForInput = false;
             }
             yield return 0;
         }
