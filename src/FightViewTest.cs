@@ -126,15 +126,15 @@ public class FightViewTest : BaseView
         _1PTotalBloodProgressBar.blood = DataInterface.Instance.PlayerDog.Blood;
         _1PTotalBloodProgressBar.bloodMax = DataInterface.Instance.PlayerDog.MaxBlood;
         // The player shows the HP number before the heart and the enemy after it, which suits the
-        // mirrored sides. The fraction is cut off by the int cast.
-        playerDogHp.text = (int)DataInterface.Instance.PlayerDog.Blood + "❤️";
+        // mirrored sides.
+        playerDogHp.text = DataInterface.Instance.PlayerDog.Blood + "❤️";
     }
 
     private void OnEnemyDogChangeHP(object sender, int eventArg)
     {
         _2PTotalBloodProgressBar.blood = DataInterface.Instance.EnemyDog.Blood;
         _2PTotalBloodProgressBar.bloodMax = DataInterface.Instance.EnemyDog.MaxBlood;
-        enemyDogHp.text = "❤" + (int)DataInterface.Instance.EnemyDog.Blood;
+        enemyDogHp.text = "❤" + DataInterface.Instance.EnemyDog.Blood;
     }
 
     private void OnGameWin(object sender, EventArgs eventArg)
@@ -403,8 +403,8 @@ public class FightViewTest : BaseView
         _1PTotalBloodProgressBar.HPBarUp.fillAmount = DataInterface.Instance.PlayerDog.Blood / DataInterface.Instance.PlayerDog.MaxBlood;
         _2PTotalBloodProgressBar.HPBarUp.fillAmount = DataInterface.Instance.EnemyDog.Blood / DataInterface.Instance.EnemyDog.MaxBlood;
 
-        playerDogHp.text = (int)DataInterface.Instance.PlayerDog.Blood + "❤️";
-        enemyDogHp.text = "❤" + (int)DataInterface.Instance.EnemyDog.Blood;
+        playerDogHp.text = DataInterface.Instance.PlayerDog.Blood + "❤️";
+        enemyDogHp.text = "❤" + DataInterface.Instance.EnemyDog.Blood;
 
         SpotLight_PlayerDog = transform.Find("SpotLight_PlayerDog").gameObject;
         SpotLight_EnemyDog = transform.Find("SpotLight_EnemyDog").gameObject;
