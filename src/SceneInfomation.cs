@@ -88,8 +88,7 @@ public class SceneInfomation : MonoBehaviour
             Debugx.LogError("SceneInfomation == null");
             return null;
         }
-        SceneConfig infomation = info.SceneConfig[(int)DataInterface.Instance.CurrentGameMode];
-        return infomation;
+        return info.SceneConfig[(int)DataInterface.Instance.CurrentGameMode];
     }
 
 }
