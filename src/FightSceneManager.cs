@@ -122,9 +122,9 @@ public class FightSceneManager : MonoBehaviour
 
     }
 
-    private void LoadEventSuccess(LoadEvenetType obj)
+    private void LoadEventSuccess(LoadEvenetType type)
     {
-        switch (obj)
+        switch (type)
         {
             case LoadEvenetType.SUCCESS:
                 Init();
@@ -182,9 +182,9 @@ public class FightSceneManager : MonoBehaviour
         {
             AudioManager.Instance.PlayMusic("fightbg");
         }
-        catch (Exception EXE)
+        catch (Exception ex)
         {
-            Debugx.LogError(EXE.Message);
+            Debugx.LogError(ex.Message);
         }
 
 
