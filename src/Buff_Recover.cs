@@ -57,19 +57,19 @@ public class Buff_Recover : Buff
             // Heals a share of MaxBlood, truncated to int: MaxBlood 200 and value 0.1 give +20.
             character_goal.SetBlood(character_goal.Blood + (int)(character_goal.MaxBlood * buffData.value), true);
             //粒子显示
-            GameObject obj = Singleton<ParticleManager>.Instance.PlayEffectWithRotation(buffData.EffectName, character_goal.PointController.GetPoint("BuffPoint").position
+            GameObject effect = Singleton<ParticleManager>.Instance.PlayEffectWithRotation(buffData.EffectName, character_goal.PointController.GetPoint("BuffPoint").position
                 , character_goal.transform.rotation, character_goal.transform, 1, false, -1f);
             // The sorting layer is only set on the effect instance returned on the first heal.
             if (renderer == null)
             {
-                renderer = obj.GetComponentsInChildren<Renderer>();
+                renderer = effect.GetComponentsInChildren<Renderer>();
                 for (int i = 0; i < renderer.Length; i++)
                 {
                     renderer[i].sortingLayerName = "Character_Up";
                 }
             }
             // Shifts the effect by the x and y offsets and keeps its z.
-            obj.transform.position = new Vector3(obj.transform.position.x + buffData.EffectOffset.x, obj.transform.position.y + buffData.EffectOffset.y, obj.transform.position.z);
+            effect.transform.position = new Vector3(effect.transform.position.x + buffData.EffectOffset.x, effect.transform.position.y + buffData.EffectOffset.y, effect.transform.position.z);
             roundRemain--;
             // The buff is removed right after its last heal, so the UI is told to drop it instead
             // of refreshing.
