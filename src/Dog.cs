@@ -253,7 +253,7 @@ public class Dog : BaseCharacter
 
         if (ColliderController2D != null)
         {
-            if (teamType ==  global::TeamType.Enemy)
+            if (teamType == TeamType.Enemy)
             {
                 ColliderController2D.SetAllLayerMask(LayerMask.NameToLayer("Enemy"));
                 // Enemies are turned to face left when they spawn.
