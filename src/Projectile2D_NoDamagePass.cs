@@ -30,19 +30,19 @@ public class Projectile2D_NoDamagePass : Projectile2D
             // position's y. The 0.2 s minimum stops it firing right at launch.
             if (transform.position.y < -1.95f && liveTime > 0.2f)
             {
-                SubCodeBlock();
+                Land();
             }
         }
         else
         {
             if (transform.position.y < targetPosition.y && liveTime > 0.2f)
             {
-                SubCodeBlock();
+                Land();
             }
         }
     }
 
-    private void SubCodeBlock()
+    private void Land()
     {
     }
 
