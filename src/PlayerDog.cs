@@ -257,8 +257,8 @@ public class PlayerDog : Dog
     void OnAttackDamageFrameEvent(object sender)
     {
         //计算双方伤害 防御 闪避
-        float recoverDefence = Mathf.Clamp(DataInterface.Instance.EnemyDog.DefenceValue, float.MinValue, GameData.Instance.globalDataDictionary["5"].value);
-        float recoverDogValue = Mathf.Clamp(DataInterface.Instance.EnemyDog.DodgeValue, float.MinValue, GameData.Instance.globalDataDictionary["6"].value);
+        float defence = Mathf.Clamp(DataInterface.Instance.EnemyDog.DefenceValue, float.MinValue, GameData.Instance.globalDataDictionary["5"].value);
+        float dodge = Mathf.Clamp(DataInterface.Instance.EnemyDog.DodgeValue, float.MinValue, GameData.Instance.globalDataDictionary["6"].value);
         // 造成伤害的是自己
         if (DataInterface.Instance.CurrentTurn == TeamType.Player)
         {          
@@ -268,14 +268,14 @@ public class PlayerDog : Dog
         {
             // Hit roll: with cap "6" = 100 and dodge 30, a hit needs Random.value > 0.3, which is
             // about 70%. Dodge at the cap means every attack misses.
-            if (Random.value * GameData.Instance.globalDataDictionary["6"].value > recoverDogValue)
+            if (Random.value * GameData.Instance.globalDataDictionary["6"].value > dodge)
             {
                 //1.计算伤害 扣血
                 DataInterface.Instance.EnemyDog.AnimationBridge.animator.Play("wounded");
                 DataInterface.Instance.EnemyDog.OnHit(new HitEventArgs());
                 // Example: ATK 100, defence 20, cap "5" 100, SkillDemage 1.5 gives 100 * 0.8 * 1.5
                 // = 120. The cast to int truncates.
-                int value = (int)(AttackValue * (1f - recoverDefence / GameData.Instance.globalDataDictionary["5"].value) * GameData.Instance.attackDataDictionary[skill_thisRound].SkillDemage);
+                int value = (int)(AttackValue * (1f - defence / GameData.Instance.globalDataDictionary["5"].value) * GameData.Instance.attackDataDictionary[skill_thisRound].SkillDemage);
                 OnAttackDamageEvent(value);
                 DataInterface.Instance.EnemyDog.SetBlood(DataInterface.Instance.EnemyDog.Blood - value, true);  
        
@@ -295,8 +295,8 @@ public class PlayerDog : Dog
                 {
                     DataInterface.Instance.PlayerDog.AnimationBridge.animator.Play("wounded");
                 }
-                int value1 = (int)(value * (Proportion));
-                DataInterface.Instance.PlayerDog.SetBlood(DataInterface.Instance.PlayerDog.Blood - value1, true);
+                int reflectDamage = (int)(value * (Proportion));
+                DataInterface.Instance.PlayerDog.SetBlood(DataInterface.Instance.PlayerDog.Blood - reflectDamage, true);
 
                 // The player's death is checked before the enemy's, and both can die on the same
                 // hit.
@@ -404,7 +404,7 @@ public class PlayerDog : Dog
     #region 输入逻辑
 
     float time = 0.0f;
-    bool flag = false;
+    bool waitingForInput = false;
     /// <summary>
     /// Counts elapsed time with smoothDeltaTime until global "8" seconds pass. A pick jumps time to
     /// that limit, so the loop ends on the same frame. AttackChooseRemainTime receives the elapsed
@@ -413,8 +413,8 @@ public class PlayerDog : Dog
     IEnumerator WaitSkillInput()
     {
         time = 0;
-        flag = true;
-        while (flag)
+        waitingForInput = true;
+        while (waitingForInput)
         {
             time += Time.smoothDeltaTime;
             DataInterface.Instance.AttackChooseRemainTime = time;
@@ -424,7 +424,7 @@ public class PlayerDog : Dog
             }
             if (time >= GameData.Instance.globalDataDictionary["8"].value)
             {
-                flag = false;
+                waitingForInput = false;
             }
             yield return 0;
         }
